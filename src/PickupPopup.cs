@@ -1,0 +1,30 @@
+using UnityEngine;
+using System.Collections;
+
+public class PickupPopup : MonoBehaviour {
+	private bool pickupCreated = false;
+	public GameObject popupPrefab;
+	private float popupTime = 0.1f;
+
+	/// <summary>
+	/// The flag is set only after the delay, so several hits within it each start a popup.
+	/// </summary>
+	void OnCollisionEnter2D(Collision2D coll) {
+		if (pickupCreated)
+		{
+			return;
+		}
+		if(coll.collider.tag == "Player")
+		{
+			StartCoroutine(Popup());
+		}
+	}
+
+	IEnumerator Popup(){
+		yield return new WaitForSeconds(popupTime);
+		GameObject pipckupGO = (GameObject)Instantiate(popupPrefab,transform.position + new Vector3(0,1.5f,0),Quaternion.identity);
+		pickupCreated = true;
+		// The popup's great-grandparent object must handle MovePlatformPickup.
+		transform.parent.transform.parent.gameObject.SendMessage("MovePlatformPickup");
+	}
+}
