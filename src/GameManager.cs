@@ -43,8 +43,8 @@ public class GameManager : Singletone<GameManager>
 	public int Comentario4;
 
 	// DATOS DE LA PARTIDA EN CURSO
-	public float[] currentTime = new float[4];
-	public int[] currentScore = new int[4];
+	public float[] currentTime = new float[5];
+	public int[] currentScore = new int[5];
 	public string playerName;
 	public enum modeChoosed
 	{
@@ -198,13 +198,12 @@ public class GameManager : Singletone<GameManager>
 	{
 		if(gameModeChoosed == modeChoosed.Championship)
 		{
-			// This uses (worldSelected-1) as the base, while LevelComplete and CheckWorldUnlocked
-			// index with worldSelected, so the two layouts differ by levelsPerWorld slots.
-			return (raceSuccessChampionshipTime[((worldSelected-1) * levelsPerWorld) + level] != 0);
+			// Same slot as LevelComplete and CheckWorldUnlocked: world*levelsPerWorld + level.
+			return (raceSuccessChampionshipTime[(worldSelected * levelsPerWorld) + level] != 0);
 		}
 		else
 		{
-			return (raceSuccessTime[((worldSelected-1) * levelsPerWorld) + level] != 0);
+			return (raceSuccessTime[(worldSelected * levelsPerWorld) + level] != 0);
 		}
 
 	}
@@ -461,7 +460,7 @@ public class GameManager : Singletone<GameManager>
 		// reset further down.
 		numLives = PlayerPrefs.GetInt("playerNumLives", 5);
 		totalScore = PlayerPrefs.GetInt("totalScore", 0);
-		for(int i = 0; i < 4; i++){
+		for(int i = 0; i < numWorlds; i++){
 			currentScore[i] = PlayerPrefs.GetInt("currentScore" + i, 0);
 			currentTime[i] = PlayerPrefs.GetFloat("currentTime" + i, 0);
 		}
@@ -523,8 +522,7 @@ public class GameManager : Singletone<GameManager>
 	
 	/// <summary>
 	/// The slot is chosen by the selected world, so currentScore and currentTime must have at least
-	/// as many entries as there are worlds reached. Four entries are allocated here, while
-	/// numWorlds is 5.
+	/// as many entries as there are worlds (numWorlds, 5).
 	/// </summary>
 	public void SaveScoreTime()
 	{

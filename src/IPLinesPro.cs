@@ -3,7 +3,8 @@ using UnityEngine;
 
 public enum TypeLine: int {
 	Strip = 0,
-	LineList = 1
+	LineList = 1,
+	Normal = 2
 } 
 
 /// <summary>
@@ -414,7 +415,7 @@ static public class IPLinesPro
 		// quads thickness/100 world units wide.
 		if(thickness == 1){
 		
-			if(lineType == TypeLine.Strip){
+			if(lineType != TypeLine.Strip){
 				
 				if(lineBehavior == BehaviorLine.Interactive){
 					
@@ -446,7 +447,7 @@ static public class IPLinesPro
 		}else{
 
 			
-			if(lineType == TypeLine.Strip){
+			if(lineType != TypeLine.Strip){
 				
 				if(lineBehavior == BehaviorLine.Interactive){
 					
@@ -503,7 +504,7 @@ static public class IPLinesPro
 		
 		if(thickness == 1){
 			
-			if(lineType == TypeLine.Strip){
+			if(lineType != TypeLine.Strip){
 				
 				if(lineBehavior == BehaviorLine.Interactive){
 					
@@ -535,7 +536,7 @@ static public class IPLinesPro
 		}else{
 			
 			
-			if(lineType == TypeLine.Strip){
+			if(lineType != TypeLine.Strip){
 				
 				if(lineBehavior == BehaviorLine.Interactive){
 					

@@ -185,6 +185,12 @@ public class Singleton : Singletone<Singleton>
 
 	}
 
+	void OnGUI ()
+	{
+		if (showFPS)
+			GUI.Label (new Rect (10, 10, 100, 20), "FPS: " + (int)(1.0f / Time.unscaledDeltaTime));
+	}
+
 	/// <summary>
 	/// Does nothing when the player has turned vibration off.
 	/// </summary>

@@ -4,7 +4,7 @@ using System;
 
 namespace WelbeVo
 {
-	public class UnityAdsAdapter : AdsAdapter, IRewardedVideoProvider, ISkippableVideoProvider
+	public class UnityAdsAdapter : AdsAdapter, IInterstitialProvider, IRewardedVideoProvider, ISkippableVideoProvider
 	{
 		/// <summary>
 		/// Starts with an empty handler, so it can be raised without a null check.
@@ -29,6 +29,10 @@ namespace WelbeVo
 		/// </summary>
 		public bool IsRewardedVideoReady { get { return Advertisement.IsReady(rewardedVideoPlacementName); } }
 		public bool IsSkippableVideoReady { get { return Advertisement.IsReady(skippableVideoPlacementName); } }
+		/// <summary>
+		/// Interstitials are shown as the skippable video.
+		/// </summary>
+		public bool IsInterstitialReady { get { return IsSkippableVideoReady; } }
 
 		private bool isInitialized = false;
 		private string rewardIdentifier;
@@ -36,6 +40,12 @@ namespace WelbeVo
 		public override void Initialize()
 		{
             Advertisement.Initialize(androidGameId);
+			isInitialized = true;
+		}
+
+		public void ShowInterstitial()
+		{
+			ShowSkippableVideo();
 		}
 
 		public void ShowRewardedVideo(string rewardIdentifier)

@@ -1,0 +1,9 @@
+namespace WelbeVo
+{
+	public interface IInterstitialProvider
+	{
+		bool IsInterstitialReady { get; }
+
+		void ShowInterstitial();
+	}
+}

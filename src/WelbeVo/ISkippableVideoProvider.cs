@@ -1,0 +1,9 @@
+namespace WelbeVo
+{
+	public interface ISkippableVideoProvider
+	{
+		bool IsSkippableVideoReady { get; }
+
+		void ShowSkippableVideo();
+	}
+}

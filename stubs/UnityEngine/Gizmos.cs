@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine (UnityEngine): Gizmos, the editor's scene drawing; here they draw nothing.
+namespace UnityEngine
+{
+	public static class Gizmos
+	{
+		public static Color color = Color.white;
+		public static void DrawLine(Vector3 from, Vector3 to) { }
+		public static void DrawWireCube(Vector3 center, Vector3 size) { }
+		public static void DrawWireSphere(Vector3 center, float radius) { }
+	}
+}

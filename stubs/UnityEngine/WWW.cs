@@ -1,0 +1,49 @@
+// Stand-in for the Unity engine (UnityEngine): WWW reading a file (path or file:// URL) or a loopback http URL, done on a later frame.
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public class WWW : IDisposable
+	{
+		static readonly HttpClient client = new HttpClient();
+		readonly int frame = Time.frameCount;
+		readonly Task<byte[]> task;
+		byte[] data;
+		string err;
+		bool finished;
+
+		public string url { get; }
+
+		public WWW(string url)
+		{
+			this.url = url;
+			try
+			{
+				Uri u;
+				if (!Uri.TryCreate(url, UriKind.Absolute, out u) || u.IsFile) task = File.ReadAllBytesAsync(u != null ? u.LocalPath : url);
+				else if (u.IsLoopback && (u.Scheme == "http" || u.Scheme == "https")) task = client.GetByteArrayAsync(u);
+				else err = "Cannot resolve destination host";
+			}
+			catch (Exception e) { err = e.Message; }
+		}
+
+		public bool isDone => Time.frameCount > frame && Finish();
+		public byte[] bytes { get { Finish(); return data ?? new byte[0]; } }
+		public string text => Encoding.UTF8.GetString(bytes);
+		public string error { get { Finish(); return err; } }
+		public void Dispose() { }
+
+		bool Finish()
+		{
+			if (finished) return true;
+			finished = true;
+			try { if (task != null) data = task.GetAwaiter().GetResult(); }
+			catch (Exception e) { err = e.Message; }
+			return true;
+		}
+	}
+}
