@@ -50,6 +50,8 @@ public class PlayerStatus : MonoBehaviour {
 			transform.position = LevelManager.instance.GetRespawnPosition();
 		}else{
 			raceEnded = true;
+			// LevelManager copies the lives in its Update; it saves the last one lost now
+			LevelManager.instance.numLives = numLives;
 			LevelManager.instance.EndGame(true);
 		}
 	}

@@ -188,7 +188,7 @@ public class Singleton : Singletone<Singleton>
 	void OnGUI ()
 	{
 		if (showFPS)
-			GUI.Label (new Rect (10, 10, 100, 20), "FPS: " + (int)(1.0f / Time.unscaledDeltaTime));
+			GUI.Label (new Rect (10, 10, 100, 20), "FPS: " + Mathf.RoundToInt (1.0f / Time.unscaledDeltaTime));
 	}
 
 	/// <summary>

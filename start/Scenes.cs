@@ -49,6 +49,7 @@ public static class Scenes
 		GameObject logo = Go("Logo", UIRoot());
 		Sprite(logo, "logo_altivasoft");
 		logo.AddComponent<logoAltivasoft>()._timeStamp = 3f;
+		MainCamera();
 	}
 
 	static void MainMenu()

@@ -5,7 +5,7 @@ public static class GameSession
 {
 	public static string Play(string commands, bool freshSave = true)
 	{
-		var prefs = Path.Combine(Path.GetTempPath(), "game-tests.prefs");
+		var prefs = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId + ".prefs");
 		if (freshSave) File.Delete(prefs);
 		UnityEngine.PlayerPrefs.FilePath = prefs;
 		var output = new StringWriter();
