@@ -1687,6 +1687,12 @@ static public class IPLinesPro
 	/// <param name="poputatePoints">Original (0) vertices or subdivide by 1.</param>	
 	static public GameObject PointFrame(Transform myTransform, int poputatePoints, Color pointColor, GameObject  wireframedObject = null){
 		
+		if(!isInicialized){
+			
+			Inicialize();
+			
+		}
+		
 		MeshFilter myMeshFilter = myTransform.gameObject.GetComponent<MeshFilter>();
 		SkinnedMeshRenderer mySkinnedMeshRenderer = myTransform.gameObject.GetComponent<SkinnedMeshRenderer>();
 		

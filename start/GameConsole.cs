@@ -187,6 +187,7 @@ public static class GameConsole
 			if (c is UILabel l) output.WriteLine("  label: " + l.text + Tint(l.color) + state);
 			else if (c is UISprite s) output.WriteLine("  sprite: " + s.spriteName + Tint(s.color) + state);
 			else if (c is UIProgressBar p) output.WriteLine("  slider: " + N(p.value));
+			else if (c is Camera cam) output.WriteLine("  camera: rect " + N(cam.rect.x) + "," + N(cam.rect.y) + "," + N(cam.rect.width) + "," + N(cam.rect.height) + " size " + N(cam.orthographicSize) + state);
 			else if (c is ParticleEmitter pe) output.WriteLine("  emitter: " + (pe.emit ? "emitting" : "idle"));
 			else if (c is AudioSource au)
 				output.WriteLine("  audio: " + (au.clip == null ? "none" : au.clip.name) + (au.isPlaying ? " playing" : " stopped") + " volume " + N(au.volume));

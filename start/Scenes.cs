@@ -67,7 +67,7 @@ public static class Scenes
 		GameObject prompt = Go("RatePrompt", ui);
 		Sprite(prompt, "rate_panel");
 		RateMeApp rate = prompt.AddComponent<RateMeApp>();
-		Label("LabelRate", prompt, "If you enjoy Super Brandom, give me five stars please!");
+		Label("LabelRate", prompt, "Enjoying the game? Rate it!");
 		EventDelegate.Add(Button("ButtonRate", prompt, "rate").GetComponent<UIButton>().onClick, rate.OnRateClicked);
 		EventDelegate.Add(Button("ButtonRemindMe", prompt, "remind_me").GetComponent<UIButton>().onClick, rate.OnRemindMeClicked);
 

@@ -337,7 +337,6 @@ public class LinesTests
 	public void PointFrame_ShowsEveryVertexAndSubdividesThroughSharedMidEdgePoints()
 	{
 		Fresh();
-		IPLinesPro.Inicialize();
 		GameObject target = Target(2);
 		GameObject points = IPLinesPro.PointFrame(target.transform, 0, Color.red);
 		Assert.Equal((4, MeshTopology.Points), (Verts(points), Topo(points)));

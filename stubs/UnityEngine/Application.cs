@@ -8,7 +8,8 @@ namespace UnityEngine
 
 		public static int loadedLevel { get; internal set; }
 		public static int targetFrameRate { get; set; } = -1;
-		public static string identifier => "net.altivasoft.superbrandon";
+		// The bundle id of the player settings, which are not here: a placeholder the start may set.
+		public static string identifier = "com.example.game";
 
 		// The load happens at the end of the frame.
 		public static void LoadLevel(int index) => Engine.pendingLevel = index;
