@@ -53,7 +53,7 @@ public class GoSheets : MonoBehaviour
 		
 		while (index < column) {
 			start = end + 1;
-			end = lines [row].IndexOf ("\t", start + 1);
+			end = lines [row].IndexOf ("\t", index == 0 ? 0 : start);
 			
 			if (end == -1) {
 				end = lines [row].Length;

@@ -12,6 +12,7 @@ using Object = UnityEngine.Object;
 public static class GameConsole
 {
 	static TextWriter output;
+	static readonly List<GameObject> added = new List<GameObject>();
 	static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 	const BindingFlags Members = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
@@ -19,6 +20,7 @@ public static class GameConsole
 	{
 		GameConsole.output = output;
 		Engine.Reset();
+		added.Clear();
 		Engine.Out = output;
 		Engine.SceneBuilder = Scenes.Build;
 		Engine.Boot(0);
@@ -64,6 +66,7 @@ public static class GameConsole
 			case "add 3":
 				GameObject go = GameObject.Find(a[1]) ?? Seek(a[1]) ?? new GameObject(a[1]);
 				go.AddComponent(ComponentType(a[2]));
+				added.Add(go);
 				return true;
 			case "show 1": Show(); return true;
 		}
@@ -95,7 +98,7 @@ public static class GameConsole
 		return go;
 	}
 
-	// Active objects by name, then inactive ones under any root.
+	// Active objects by name, then inactive ones under any root (active, or made by add).
 	static GameObject Find(string name)
 	{
 		GameObject go = GameObject.Find(name) ?? Seek(name);
@@ -105,7 +108,7 @@ public static class GameConsole
 
 	static GameObject Seek(string name)
 	{
-		foreach (Transform t in Object.FindObjectsOfType<Transform>())
+		foreach (Transform t in Object.FindObjectsOfType<Transform>().Concat(added.Where(g => g != null).Select(g => g.transform)))
 		{
 			if (t.parent != null) continue;
 			GameObject go = Seek(t, name);
@@ -135,7 +138,7 @@ public static class GameConsole
 	}
 
 	// An inspector value: numbers, booleans, text, enums, vectors x,y,z, colours r,g,b,a, objects by
-	// name, and arrays of those as several values.
+	// name, arrays of those as several values, and a button's onClick as object, component and method.
 	static object Value(Type type, string[] v)
 	{
 		if (type.IsArray)
@@ -149,6 +152,8 @@ public static class GameConsole
 		if (type == typeof(bool)) return bool.Parse(s);
 		if (type.IsEnum) return Enum.Parse(type, s, true);
 		if (type == typeof(GameObject)) return Find(s);
+		if (type == typeof(List<EventDelegate>)) // onClick: OBJECT COMPONENT METHOD
+			return new List<EventDelegate> { new EventDelegate((EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback), Find(v[0]).GetComponent(ComponentType(v[1])), v[2])) };
 		if (typeof(Component).IsAssignableFrom(type)) return Find(s).GetComponent(type);
 		float[] n = s.Split(',').Select(F).ToArray();
 		if (type == typeof(Vector2)) return new Vector2(n[0], n[1]);
@@ -183,7 +188,8 @@ public static class GameConsole
 			+ (go.activeInHierarchy ? " active" : go.activeSelf ? " hidden by parent" : " inactive") + (go.tag == "Untagged" ? "" : " tag " + go.tag));
 		foreach (Component c in go.GetComponents<Component>())
 		{
-			string state = c is Behaviour b && !b.enabled ? " (disabled)" : c is Collider2D d && !d.enabled ? " (disabled)" : "";
+			string state = c is Behaviour b && !b.enabled ? " (disabled)" : c is Collider2D d && !d.enabled ? " (disabled)"
+				: c is Renderer r && !r.enabled ? " (disabled)" : "";
 			if (c is UILabel l) output.WriteLine("  label: " + l.text + Tint(l.color) + state);
 			else if (c is UISprite s) output.WriteLine("  sprite: " + s.spriteName + Tint(s.color) + state);
 			else if (c is UIProgressBar p) output.WriteLine("  slider: " + N(p.value));
@@ -194,6 +200,8 @@ public static class GameConsole
 			else if (c is NGUI_SelectInput i)
 				output.WriteLine("  input: " + i.UserInput + " horizontal " + N(i.GetHorizontal()) + " vertical " + N(i.GetVertical())
 					+ " brake " + N(i.GetBrake()) + " fire " + N(i.GetFire()));
+			else if (c is SelectInput si)
+				output.WriteLine("  input: " + si.UserInput + " horizontal " + N(si.GetHorizontal()) + " vertical " + N(si.GetVertical()) + " brake " + N(si.GetBrake()));
 			else if (c is MonoBehaviour && c.GetType().Assembly == typeof(GameManager).Assembly)
 				output.WriteLine("  " + c.GetType().Name + state + string.Concat(c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
 					.Where(f => f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string))

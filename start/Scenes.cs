@@ -43,6 +43,7 @@ public static class Scenes
 		identity.AddComponent<IdentityManager>();
 		identity.AddComponent<GooglePlayIdentityAdapter>();
 		identity.AddComponent<StandaloneIdentityAdapter>();
+		Go("Storage", unit).AddComponent<StorageManager>();
 		unit.AddComponent<PriledexUnit>();
 		unit.AddComponent<Initializer>();
 
