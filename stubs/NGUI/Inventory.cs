@@ -9,7 +9,6 @@ public class InvBaseItem
 	public enum Slot { None, Weapon, Shield, Body, Shoulders, Bracers, Boots, Trinket }
 
 	public int id16;
-	public string name;
 	public Slot slot = Slot.None;
 	public int minItemLevel = 1;
 	public int maxItemLevel = 50;
@@ -19,12 +18,11 @@ public class InvGameItem
 {
 	public enum Quality { Broken, Cursed, Damaged, Worn, Sturdy, Polished, Improved, Crafted, Superior, Enchanted, Epic, Legendary }
 
-	public readonly int id;
 	public readonly InvBaseItem baseItem;
 	public Quality quality = Quality.Sturdy;
 	public int itemLevel = 1;
 
-	public InvGameItem(int id, InvBaseItem bi) { this.id = id; baseItem = bi; }
+	public InvGameItem(int id, InvBaseItem bi) { baseItem = bi; }
 }
 
 // A full item ID is the database ID in the high 16 bits and the item's id16 in the low ones.

@@ -11,12 +11,10 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public bool loop, mute;
 		public bool isPlaying { get; private set; }
 
 		public void Play() { if (clip == null) return; isPlaying = true; Engine.Out.WriteLine("Play " + clip.name); }
 		public void Stop() => isPlaying = false;
-		public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
 		public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) Engine.Out.WriteLine("PlayOneShot " + clip.name); }
 	}
 }

@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): Behaviour (enabled) and MonoBehaviour (coroutines, Invoke, print).
+// Stand-in for the Unity engine (UnityEngine): Behaviour (enabled) and MonoBehaviour (coroutines, Invoke).
 using System.Collections;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -16,21 +15,14 @@ namespace UnityEngine
 		// awoken: Awake ran; live: OnEnable ran and no OnDisable since; started: Start ran.
 		internal bool awoken, live, started;
 
-		public static void print(object message) => Debug.Log(message);
-
-		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCo(this, routine, null);
-		public Coroutine StartCoroutine(string methodName) => Named(methodName, false, null);
+		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCo(this, routine);
 		public Coroutine StartCoroutine(string methodName, object value) => Named(methodName, true, value);
 		Coroutine Named(string methodName, bool hasArg, object value)
 		{
 			var m = Engine.Method(GetType(), methodName, hasArg);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return Engine.StartCo(this, Engine.Invoke(this, m, hasArg, value) as IEnumerator, methodName);
+			return Engine.StartCo(this, Engine.Invoke(this, m, hasArg, value) as IEnumerator);
 		}
-		public void StopCoroutine(string methodName) { foreach (Coroutine c in Engine.coroutines) if (c.owner == this && c.method == methodName) c.done = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in Engine.coroutines) if (c.owner == this && c.root == routine) c.done = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { foreach (Coroutine c in Engine.coroutines) if (c.owner == this) c.done = true; }
 
 		public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0f);
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -38,9 +30,5 @@ namespace UnityEngine
 			if (Engine.Method(GetType(), methodName, false) == null) { Debug.LogError("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called."); return; }
 			Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.now + time, rate = repeatRate });
 		}
-		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
-		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-		public bool IsInvoking() => Engine.invokes.Any(i => i.owner == this);
-		public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.owner == this && i.method == methodName);
 	}
 }

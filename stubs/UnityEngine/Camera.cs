@@ -4,9 +4,8 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		Rect r = new Rect(0, 0, 1, 1);
-		float? asp;
 		public bool orthographic;
-		public float orthographicSize = 5f, fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
+		public float orthographicSize = 5f, fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
 
 		public static Camera main
 		{
@@ -24,14 +23,7 @@ namespace UnityEngine
 			set { float x = Mathf.Clamp01(value.x), y = Mathf.Clamp01(value.y); r = new Rect(x, y, Mathf.Clamp01(value.xMax) - x, Mathf.Clamp01(value.yMax) - y); }
 		}
 		public Rect pixelRect => new Rect(r.x * Screen.width, r.y * Screen.height, r.width * Screen.width, r.height * Screen.height);
-		public int pixelWidth => (int)pixelRect.width;
-		public int pixelHeight => (int)pixelRect.height;
-		public float aspect
-		{
-			get { if (asp.HasValue) return asp.Value; Rect p = pixelRect; return p.height > 0 ? p.width / p.height : 1f; }
-			set { asp = value; }
-		}
-		public void ResetAspect() { asp = null; }
+		public float aspect { get { Rect p = pixelRect; return p.height > 0 ? p.width / p.height : 1f; } }
 
 		// Half sizes of the view at camera-space depth z.
 		Vector2 Half(float z) { float h = orthographic ? orthographicSize : z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); return new Vector2(h * aspect, h); }
@@ -42,20 +34,10 @@ namespace UnityEngine
 			Vector2 h = Half(l.z);
 			return new Vector3((l.x / h.x + 1f) * 0.5f, (l.y / h.y + 1f) * 0.5f, l.z);
 		}
-		public Vector3 ViewportToWorldPoint(Vector3 v)
-		{
-			Vector2 h = Half(v.z);
-			return transform.position + transform.rotation * new Vector3((v.x * 2f - 1f) * h.x, (v.y * 2f - 1f) * h.y, v.z);
-		}
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
 			Vector3 v = WorldToViewportPoint(p); Rect px = pixelRect;
 			return new Vector3(px.x + v.x * px.width, px.y + v.y * px.height, v.z);
-		}
-		public Vector3 ScreenToWorldPoint(Vector3 s)
-		{
-			Rect px = pixelRect;
-			return ViewportToWorldPoint(new Vector3((s.x - px.x) / px.width, (s.y - px.y) / px.height, s.z));
 		}
 	}
 

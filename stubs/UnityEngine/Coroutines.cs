@@ -16,17 +16,15 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour owner;
-		internal readonly string method;
-		internal readonly IEnumerator root;
 		internal bool done;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		object wait;
 		double until;
 		int frame;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			this.owner = owner; this.method = method; root = routine;
+			this.owner = owner;
 			stack.Push(routine);
 		}
 

@@ -8,14 +8,10 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Write(LogType.Log, Str(message), null);
-		public static void Log(object message, Object context) => Log(message);
 		public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
 		public static void LogWarning(object message) => Write(LogType.Warning, Str(message), null);
-		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message) => Write(LogType.Error, Str(message), null);
-		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception exception) => Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace);
-		public static void LogException(Exception exception, Object context) => LogException(exception);
 
 		static string Str(object m) => m == null ? "Null" : m.ToString();
 

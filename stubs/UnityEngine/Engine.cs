@@ -103,8 +103,8 @@ namespace UnityEngine
 			}
 			else
 			{
-				a.SendMessage("OnCollisionEnter2D", new Collision2D(cb, ca), SendMessageOptions.DontRequireReceiver);
-				b.SendMessage("OnCollisionEnter2D", new Collision2D(ca, cb), SendMessageOptions.DontRequireReceiver);
+				a.SendMessage("OnCollisionEnter2D", new Collision2D(cb), SendMessageOptions.DontRequireReceiver);
+				b.SendMessage("OnCollisionEnter2D", new Collision2D(ca), SendMessageOptions.DontRequireReceiver);
 			}
 		}
 
@@ -130,7 +130,7 @@ namespace UnityEngine
 					if (mb.live && !mb.started && !mb.destroyed)
 					{
 						any = mb.started = true;
-						if (Call(mb, "Start") is IEnumerator e) StartCo(mb, e, "Start");
+						if (Call(mb, "Start") is IEnumerator e) StartCo(mb, e);
 					}
 			}
 		}
@@ -204,11 +204,11 @@ namespace UnityEngine
 				foreach (Component c in g.components.ToArray()) if (c is MonoBehaviour mb) Sync(mb);
 		}
 
-		internal static Coroutine StartCo(MonoBehaviour mb, IEnumerator routine, string method)
+		internal static Coroutine StartCo(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!mb.gameObject.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!"); return null; }
-			var co = new Coroutine(mb, routine, method);
+			var co = new Coroutine(mb, routine);
 			coroutines.Add(co);
 			co.Step();
 			return co;
@@ -276,7 +276,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject s, Transform parent, Dictionary<object, object> map)
 		{
-			var g = new GameObject(s.name) { tag = s.tag, layer = s.layer, self = s.self };
+			var g = new GameObject(s.name) { tag = s.tag, self = s.self };
 			Transform t = g.transform, st = s.transform;
 			map[s] = g; map[st] = t;
 			t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;

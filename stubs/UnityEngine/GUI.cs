@@ -17,7 +17,7 @@ namespace UnityEngine
 
 	public class GUISkin
 	{
-		public GUIStyle label = new GUIStyle(), box = new GUIStyle(), button = new GUIStyle();
+		public GUIStyle label = new GUIStyle();
 	}
 
 	public static class GUI
@@ -26,8 +26,5 @@ namespace UnityEngine
 		public static GUISkin skin = new GUISkin();
 
 		public static void Label(Rect position, string text) => Drawn.Add(text);
-		public static void Label(Rect position, string text, GUIStyle style) => Drawn.Add(text);
-		public static void Box(Rect position, string text) => Drawn.Add(text);
-		public static bool Button(Rect position, string text) { Drawn.Add(text); return false; }
 	}
 }

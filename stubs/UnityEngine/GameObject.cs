@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool self = true, keep, dying;
 		public string tag = "Untagged";
-		public int layer;
 		public Transform transform { get; }
 
 		public GameObject() : this("New Game Object") { }
@@ -23,20 +22,16 @@ namespace UnityEngine
 			components.Add(transform);
 			Engine.objects.Add(this);
 		}
-		public GameObject(string name, params Type[] components) : this(name) { foreach (Type t in components) AddComponent(t); }
 
-		public GameObject gameObject => this;
 		public bool activeSelf => self;
 		public bool activeInHierarchy => self && (transform.par == null || transform.par.gameObject.activeInHierarchy);
 		public void SetActive(bool value) { if (self == value) return; self = value; Engine.Refresh(this); }
-		public bool CompareTag(string t) => tag == t;
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (need != null && GetComponent(need) == null) AddComponent(need);
+				if (r.m_Type0 != null && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			Component c = Engine.Attach(this, type);
 			if (c is MonoBehaviour mb) Engine.Sync(mb);
 			return c;
@@ -46,7 +41,6 @@ namespace UnityEngine
 		public T GetComponent<T>() { foreach (Component c in components) if (c is T t && !c.destroyed) return t; return default(T); }
 		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 		public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
-		public Component[] GetComponents(Type type) => components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
 
 		// This object and its children depth first, skipping inactive ones unless asked.
 		internal IEnumerable<GameObject> Tree(bool includeInactive)
@@ -62,23 +56,14 @@ namespace UnityEngine
 			foreach (GameObject g in Tree(includeInactive)) { T c = g.GetComponent<T>(); if (c != null) return c; }
 			return default(T);
 		}
-		public Component GetComponentInChildren(Type type) => Tree(false).Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => Tree(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t != null; t = t.par) { T c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
-			return default(T);
-		}
 
 		public void SendMessage(string methodName) => Send(methodName, false, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value) => Send(methodName, true, value, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => Send(methodName, true, value, options);
 		public void SendMessage(string methodName, SendMessageOptions options) => Send(methodName, false, null, options);
 		public void BroadcastMessage(string methodName) => Broadcast(methodName, false, null, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, object value) => Broadcast(methodName, true, value, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) => Broadcast(methodName, true, value, options);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => Broadcast(methodName, false, null, options);
 
 		// Calls the method by name (private ones too) on every script of an active object; returns how many got it.
 		int Deliver(string name, bool hasArg, object arg)
@@ -118,8 +103,6 @@ namespace UnityEngine
 			return Live().FirstOrDefault(g => g.name == name);
 		}
 		public static GameObject FindGameObjectWithTag(string tag) => Live().FirstOrDefault(g => g.tag == tag);
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-		public static GameObject[] FindGameObjectsWithTag(string tag) => Live().Where(g => g.tag == tag).ToArray();
 		static IEnumerable<GameObject> Live() => Engine.objects.ToArray().Where(g => !g.destroyed && g.activeInHierarchy);
 	}
 }

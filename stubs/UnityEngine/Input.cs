@@ -15,38 +15,21 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static readonly Dictionary<string, bool> buttons = new Dictionary<string, bool>();
-		static Dictionary<string, bool> last = new Dictionary<string, bool>();
-		static readonly HashSet<string> down = new HashSet<string>(), up = new HashSet<string>();
 		static HashSet<KeyCode> pending = new HashSet<KeyCode>(), keys = new HashSet<KeyCode>();
 		static Vector3 accel;
 
 		public static void SetAxis(string axisName, float value) => axes[axisName] = value;
 		public static void SetButton(string buttonName, bool pressed) => buttons[buttonName] = pressed;
-		// The key reads as down (and held) during the next frame only. KeyCode.Escape is the phone's back key.
+		// The key reads as down during the next frame only. KeyCode.Escape is the phone's back key.
 		public static void PressKey(KeyCode key) => pending.Add(key);
 		public static void SetAcceleration(Vector3 value) => accel = value;
 
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
-		public static float GetAxisRaw(string axisName) => GetAxis(axisName);
 		public static bool GetButton(string buttonName) => buttons.TryGetValue(buttonName, out bool b) && b;
-		public static bool GetButtonDown(string buttonName) => down.Contains(buttonName);
-		public static bool GetButtonUp(string buttonName) => up.Contains(buttonName);
-		public static bool GetKey(KeyCode key) => keys.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
 		public static Vector3 acceleration => accel;
 
-		internal static void BeginFrame()
-		{
-			keys = pending; pending = new HashSet<KeyCode>();
-			down.Clear(); up.Clear();
-			foreach (var kv in buttons)
-			{
-				bool was = last.TryGetValue(kv.Key, out bool w) && w;
-				if (kv.Value && !was) down.Add(kv.Key);
-				if (!kv.Value && was) up.Add(kv.Key);
-			}
-			last = new Dictionary<string, bool>(buttons);
-		}
-		internal static void Clear() { axes.Clear(); buttons.Clear(); last.Clear(); down.Clear(); up.Clear(); pending.Clear(); keys.Clear(); accel = Vector3.zero; }
+		internal static void BeginFrame() { keys = pending; pending = new HashSet<KeyCode>(); }
+		internal static void Clear() { axes.Clear(); buttons.Clear(); pending.Clear(); keys.Clear(); accel = Vector3.zero; }
 	}
 }

@@ -7,19 +7,17 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Shader shader;
-		public Texture mainTexture;
 
 		public Material(Shader shader) { this.shader = shader; name = ""; }
 		public Material(Material source)
 		{
-			shader = source.shader; mainTexture = source.mainTexture; name = source.name;
+			shader = source.shader; name = source.name;
 			foreach (var kv in source.colors) colors[kv.Key] = kv.Value;
 		}
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public void SetColor(string propertyName, Color value) { colors[propertyName] = value; }
 		// A colour never set reads as clear (0,0,0,0).
 		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.clear; }
-		public bool HasProperty(string propertyName) => colors.ContainsKey(propertyName);
 	}
 
 	public class Shader : Object

@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		Vector3[] v = new Vector3[0], n = new Vector3[0];
 		Vector2[] t = new Vector2[0];
-		Color[] c = new Color[0];
 		List<int[]> idx = new List<int[]>();
 		List<MeshTopology> topo = new List<MeshTopology>();
 		public Bounds bounds;
@@ -22,7 +21,6 @@ namespace UnityEngine
 		public Vector3[] vertices { get { return Dup(v); } set { v = Dup(value); } }
 		public Vector3[] normals { get { return Dup(n); } set { n = Dup(value); } }
 		public Vector2[] uv { get { return Dup(t); } set { t = Dup(value); } }
-		public Color[] colors { get { return Dup(c); } set { c = Dup(value); } }
 		public int vertexCount => v.Length;
 		public int subMeshCount
 		{
@@ -36,9 +34,6 @@ namespace UnityEngine
 			get { var all = new List<int>(); for (int i = 0; i < idx.Count; i++) if (topo[i] == MeshTopology.Triangles) all.AddRange(idx[i]); return all.ToArray(); }
 			set { idx.Clear(); topo.Clear(); SetIndices(value, MeshTopology.Triangles, 0); }
 		}
-		public void SetTriangles(int[] tris, int submesh) => SetIndices(tris, MeshTopology.Triangles, submesh);
-		public int[] GetTriangles(int submesh) => topo[submesh] == MeshTopology.Triangles ? Dup(idx[submesh]) : new int[0];
-		public int[] GetIndices(int submesh) => Dup(idx[submesh]);
 		public MeshTopology GetTopology(int submesh) => topo[submesh];
 		public void SetIndices(int[] indices, MeshTopology topology, int submesh)
 		{
@@ -77,13 +72,13 @@ namespace UnityEngine
 
 		public void Clear(bool keepVertexLayout = true)
 		{
-			v = new Vector3[0]; n = new Vector3[0]; t = new Vector2[0]; c = new Color[0];
+			v = new Vector3[0]; n = new Vector3[0]; t = new Vector2[0];
 			idx.Clear(); topo.Clear(); bounds = new Bounds();
 		}
 
 		internal Mesh Copy()
 		{
-			Mesh m = new Mesh { v = Dup(v), n = Dup(n), t = Dup(t), c = Dup(c), bounds = bounds, name = name + " Instance" };
+			Mesh m = new Mesh { v = Dup(v), n = Dup(n), t = Dup(t), bounds = bounds, name = name + " Instance" };
 			for (int i = 0; i < idx.Count; i++) { m.idx.Add(Dup(idx[i])); m.topo.Add(topo[i]); }
 			return m;
 		}

@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal bool destroyed;
 
 		public virtual string name { get { return objName; } set { objName = value; } }
-		public int GetInstanceID() => id;
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 		public override int GetHashCode() => id;
 		public override bool Equals(object o) => ReferenceEquals(this, o) || (o == null && destroyed);
@@ -28,7 +27,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj) => Destroy(obj, 0f);
 		public static void Destroy(Object obj, float t) { if (obj) Engine.Doom(obj, t); }
 		public static void DestroyObject(Object obj) => Destroy(obj, 0f);
-		public static void DestroyObject(Object obj, float t) => Destroy(obj, t);
 		public static void DestroyImmediate(Object obj) { if (obj) Engine.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
@@ -37,9 +35,7 @@ namespace UnityEngine
 			if (go != null) go.keep = true;
 		}
 
-		public static Object Instantiate(Object original) => Engine.Clone(original, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null);
 
 		// Only components on objects active in the hierarchy are found, as in Unity.
 		public static Object[] FindObjectsOfType(Type type)
@@ -53,6 +49,5 @@ namespace UnityEngine
 		}
 		public static Object FindObjectOfType(Type type) { Object[] all = FindObjectsOfType(type); return all.Length > 0 ? all[0] : null; }
 		public static T[] FindObjectsOfType<T>() where T : Object => Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 	}
 }

@@ -6,15 +6,7 @@ namespace UnityEngine
 		public bool isTrigger;
 	}
 
-	public class BoxCollider2D : Collider2D
-	{
-		public Vector2 size = Vector2.one;
-	}
-
-	public class CircleCollider2D : Collider2D
-	{
-		public float radius = 0.5f;
-	}
+	public class BoxCollider2D : Collider2D { }
 
 	public class Rigidbody2D : Component
 	{
@@ -23,10 +15,8 @@ namespace UnityEngine
 
 	public class Collision2D
 	{
-		internal Collision2D(Collider2D other, Collider2D own) { collider = other; otherCollider = own; }
+		internal Collision2D(Collider2D other) { collider = other; }
 		public Collider2D collider { get; }
-		public Collider2D otherCollider { get; }
 		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
 	}
 }

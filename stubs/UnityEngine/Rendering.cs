@@ -76,7 +76,6 @@ namespace UnityEngine
 
 	public class SpriteRenderer : Renderer
 	{
-		public Sprite sprite;
 		public Color color = Color.white;
 		internal override Bounds? LocalBounds => new Bounds(Vector3.zero, new Vector3(1, 1, 0));
 	}

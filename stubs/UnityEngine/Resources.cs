@@ -31,7 +31,5 @@ namespace UnityEngine
 			}
 			return m;
 		}
-		public static Object Load(string path) => Load(path, typeof(Object));
-		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 	}
 }

@@ -1,16 +1,7 @@
-// Stand-in for the Unity engine (UnityEngine): Texture, Texture2D and Sprite, held as references only.
+// Stand-in for the Unity engine (UnityEngine): Texture and Texture2D, held as references only.
 namespace UnityEngine
 {
-	public class Texture : Object
-	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
-	}
+	public class Texture : Object { }
 
-	public class Texture2D : Texture
-	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
-
-	public class Sprite : Object { }
+	public class Texture2D : Texture { }
 }

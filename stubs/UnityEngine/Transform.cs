@@ -18,19 +18,12 @@ namespace UnityEngine
 		public Vector3 position { get { return par == null ? lp : par.TransformPoint(lp); } set { lp = par == null ? value : par.InverseTransformPoint(value); } }
 		public Quaternion rotation { get { return par == null ? lr : par.rotation * lr; } set { lr = par == null ? value : Quaternion.Inverse(par.rotation) * value; } }
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 		public Vector3 lossyScale => par == null ? ls : Vector3.Scale(par.lossyScale, ls);
 		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
 
-		public Transform root => par == null ? this : par.root;
-		public int childCount => kids.Count;
-		public Transform GetChild(int index) => kids[index];
 		public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
 
 		public Transform parent { get { return par; } set { SetParent(value, true); } }
-		public void SetParent(Transform p) => SetParent(p, true);
 		// With worldPositionStays the world position, rotation and scale are kept.
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
@@ -63,7 +56,6 @@ namespace UnityEngine
 		// Turns about the object's own axes.
 		public void Rotate(Vector3 eulers) => lr = lr * Quaternion.Euler(eulers);
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
 		public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp) { Vector3 d = worldPosition - position; if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d, worldUp); }
 

@@ -13,28 +13,22 @@ namespace UnityEngine
 		readonly int frame = Time.frameCount;
 		readonly Task<byte[]> task;
 		byte[] data;
-		string err;
 		bool finished;
-
-		public string url { get; }
 
 		public WWW(string url)
 		{
-			this.url = url;
 			try
 			{
 				Uri u;
 				if (!Uri.TryCreate(url, UriKind.Absolute, out u) || u.IsFile) task = File.ReadAllBytesAsync(u != null ? u.LocalPath : url);
 				else if (u.IsLoopback && (u.Scheme == "http" || u.Scheme == "https")) task = client.GetByteArrayAsync(u);
-				else err = "Cannot resolve destination host";
 			}
-			catch (Exception e) { err = e.Message; }
+			catch { }
 		}
 
 		public bool isDone => Time.frameCount > frame && Finish();
 		public byte[] bytes { get { Finish(); return data ?? new byte[0]; } }
 		public string text => Encoding.UTF8.GetString(bytes);
-		public string error { get { Finish(); return err; } }
 		public void Dispose() { }
 
 		bool Finish()
@@ -42,7 +36,7 @@ namespace UnityEngine
 			if (finished) return true;
 			finished = true;
 			try { if (task != null) data = task.GetAwaiter().GetResult(); }
-			catch (Exception e) { err = e.Message; }
+			catch { }
 			return true;
 		}
 	}
