@@ -48,7 +48,7 @@ public static class GameConsole
 		switch (a[0] + " " + a.Length)
 		{
 			case "wait 2":
-				for (int i = (int)Math.Round(F(a[1]) * 60); i > 0 && !Engine.QuitRequested; i--) Engine.Frame();
+				Engine.Run(F(a[1]));
 				return true;
 			case "press 2": UICamera.Tap(Active(a[1])); return true;
 			case "hold 2": UICamera.Hold(Active(a[1])); return true;
@@ -168,17 +168,12 @@ public static class GameConsole
 		AudioSource music = GameManager.instance == null ? null : GameManager.instance.GetComponent<AudioSource>();
 		output.WriteLine(music == null || music.clip == null ? "music none"
 			: "music " + music.clip.name + (music.isPlaying ? " playing" : " stopped"));
-		List<string> drawn = new List<string>(GUI.Drawn);
-		foreach (UILabel l in Visible<UILabel>())
-		{
-			drawn.Remove(l.text);
-			output.WriteLine("label " + l.name + ": " + l.text + Tint(l.color));
-		}
+		foreach (UILabel l in Visible<UILabel>()) output.WriteLine("label " + l.name + ": " + l.text + Tint(l.color));
 		foreach (UISprite s in Visible<UISprite>()) output.WriteLine("sprite " + s.name + ": " + s.spriteName + Tint(s.color));
 		foreach (UISlider s in Visible<UISlider>()) output.WriteLine("slider " + s.name + ": " + N(s.value));
 		foreach (MeshFilter m in Visible<MeshFilter>())
 			if (m.sharedMesh != null) output.WriteLine("line " + m.name + ": " + m.sharedMesh.vertices.Length + " vertices");
-		foreach (string text in drawn) output.WriteLine("gui " + text);
+		foreach (string text in GUI.Drawn) output.WriteLine("gui " + text);
 	}
 
 	static void Show(GameObject go)
@@ -188,7 +183,7 @@ public static class GameConsole
 			+ (go.activeInHierarchy ? " active" : go.activeSelf ? " hidden by parent" : " inactive") + (go.tag == "Untagged" ? "" : " tag " + go.tag));
 		foreach (Component c in go.GetComponents<Component>())
 		{
-			string state = c is Behaviour b && !b.enabled ? " (disabled)" : c is Collider2D d && !d.enabled ? " (disabled)"
+			string state = c is Behaviour b && !b.enabled ? " (disabled)"
 				: c is Renderer r && !r.enabled ? " (disabled)" : "";
 			if (c is UILabel l) output.WriteLine("  label: " + l.text + Tint(l.color) + state);
 			else if (c is UISprite s) output.WriteLine("  sprite: " + s.spriteName + Tint(s.color) + state);

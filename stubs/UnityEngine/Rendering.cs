@@ -1,14 +1,13 @@
 // Stand-in for the Unity engine (UnityEngine): Renderer and its kinds, MeshFilter, world bounds and the main camera's visibility messages.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
 	public class Renderer : Component
 	{
 		Material mat;
-		bool own;
+		[NonSerialized] bool own;
 		public bool enabled = true;
 		public bool isVisible { get; internal set; }
 
@@ -51,18 +50,13 @@ namespace UnityEngine
 			foreach (Renderer rd in seen)
 				if (!now.Contains(rd) && rd != null) { rd.isVisible = false; rd.Send("OnBecameInvisible"); }
 			foreach (Renderer rd in now)
-				if (!rd.isVisible) { rd.isVisible = true; rd.Send("OnBecameVisible"); }
+				if (!seen.Contains(rd)) { rd.isVisible = true; rd.Send("OnBecameVisible"); }
 			seen = now;
 		}
 
 		void Send(string message)
 		{
-			foreach (MonoBehaviour b in GetComponents<MonoBehaviour>())
-				for (Type t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-				{
-					MethodInfo m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-					if (m != null) { m.Invoke(b, null); break; }
-				}
+			foreach (MonoBehaviour b in GetComponents<MonoBehaviour>()) Engine.Call(b, message);
 		}
 	}
 
@@ -83,7 +77,7 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		Mesh m;
-		bool own;
+		[NonSerialized] bool own;
 		public Mesh sharedMesh { get { return m; } set { m = value; own = false; } }
 		// Reading mesh gives this filter its own copy of a shared mesh (a new empty one when there is none).
 		public Mesh mesh
