@@ -5,11 +5,11 @@ using System.Collections;
 /// On the enemy's root: receives the messages of its EnemyDetectors.
 /// </summary>
 public class EnemyController : MonoBehaviour {
-	public Color hitColor = Color.red;
+	private Color hitColor = Color.red;
 	/// <summary>
 	/// Longer than the 0.8 s of the score effect, which runs on the enemy's detector.
 	/// </summary>
-	public float deadTime = 1.0f;
+	private float deadTime = 1.0f;
 
 	// Tint the enemy while it is hit, white again when it returns to normal
 	public void EnemyHitted(bool hitted){

@@ -5,8 +5,8 @@ using System.Collections;
 /// On the popup platform's root: bumps the platform when its pickup pops out.
 /// </summary>
 public class PlatformPopup : MonoBehaviour {
-	public float bumpHeight = 0.25f;
-	public float bumpTime = 0.1f;
+	private float bumpHeight = 0.25f;
+	private float bumpTime = 0.1f;
 
 	public void MovePlatformPickup(){
 		StartCoroutine(Bump());

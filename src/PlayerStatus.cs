@@ -6,8 +6,8 @@ using UnityEngine;
 public class PlayerStatus : MonoBehaviour {
 	public int numLives;
 	public int currentScore;
-	public float jumpSpeed = 5.0f;
-	public float superScale = 1.5f;
+	private float jumpSpeed = 5.0f;
+	private float superScale = 1.5f;
 	private bool isSuper = false;
 	private bool raceEnded = false;
 

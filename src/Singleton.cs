@@ -187,8 +187,9 @@ public class Singleton : Singletone<Singleton>
 
 	void OnGUI ()
 	{
-		if (showFPS)
+		if (showFPS) {
 			GUI.Label (new Rect (10, 10, 100, 20), "FPS: " + Mathf.RoundToInt (1.0f / Time.unscaledDeltaTime));
+		}
 	}
 
 	/// <summary>

@@ -5,8 +5,8 @@ using UnityEngine;
 /// shows it, plays it and resets its position and colour.
 /// </summary>
 public class SpriteAnimation : MonoBehaviour {
-	public float riseSpeed = 50.0f;
-	public float fadeSpeed = 1.25f;
+	private float riseSpeed = 50.0f;
+	private float fadeSpeed = 1.25f;
 	private bool isPlaying = false;
 	private UISprite mySprite;
 

@@ -135,9 +135,10 @@ public class GameTests
 	[Fact]
 	public void Job10_TestFlagsUnlockAllShowFpsInvulnerabilityAndDeleteAllKeys()
 	{
-		string o = Play("set GameManager Singleton unlockAllLevels true; set GameManager Singleton showFPS true; set GameManager Singleton invulnerability true;"
-			+ Menu + "show; press ButtonLevels; wait 0.6; show W5Lvl4; press W5Lvl4; wait 2; touch EnemySide Player; show Player");
-		Assert.Matches("\ngui FPS: [0-9]+\n", o);
+		string o = Play("set GameManager Singleton unlockAllLevels true; set GameManager Singleton invulnerability true;"
+			+ Menu + "show; set GameManager Singleton showFPS true; wait 0.1; show; press ButtonLevels; wait 0.6; show W5Lvl4; press W5Lvl4; wait 2; touch EnemySide Player; show Player");
+		Assert.DoesNotContain("FPS", Shows(o)[1]);
+		Assert.Matches("\ngui FPS: 60\n", Shows(o)[2]);
 		Assert.Contains("W5Lvl4 at 480,-600,0 turn 0,0,0 active\n  sprite: Level_Done", o);
 		Assert.Contains("scene number: 24", o);
 		Assert.Contains("PlayerStatus numLives=5 ", o);

@@ -40,18 +40,11 @@ public class LinesTests
 	[Fact]
 	public void IPTLine_DrawsItsPointsInPairsInItsColourAndFollowsThem()
 	{
-		Fresh(); Cam(new Vector3(0, 0, -10));
-		var c = new GameObject("x").AddComponent<IPTLine>();
-		Engine.Frame();
-		GameObject line = Field<GameObject>(c, "myLine");
-		Assert.Equal(8, Verts(line));
-		Assert.Equal(Color.green, Tint(line));
-		c.lineSegments = Four.Concat(new[] { Vector3.zero, Vector3.one }).ToArray();
-		c.rayColor = Color.red;
-		Engine.Frame();
-		Assert.Same(line, Field<GameObject>(c, "myLine"));
-		Assert.Equal(12, Verts(line));
-		Assert.Equal(Color.red, Tint(line));
+		Fresh();
+		string o = GameSession.Play("add Lines IPTLine\nwait 0.1\nshow\nset Lines IPTLine lineSegments 0,0,0 1,0,0 0,1,0 1,1,0 0,0,0 1,1,1\n"
+			+ "set Lines IPTLine rayColor 1,0,0,1\nwait 0.1\nshow");
+		Assert.Equal(new[] { "line Line: 8 vertices", "line Line: 12 vertices" }, o.Split('\n').Where(l => l.StartsWith("line ")));
+		Assert.Equal(Color.red, Tint(GameObject.Find("Line")));
 	}
 
 	[Fact]

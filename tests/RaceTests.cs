@@ -100,17 +100,14 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void SideHitCostsALifeAndRespawnsUnlessInvulnerable()
+	public void SideHitCostsALifeAndRespawns()
 	{
 		string o = Race("set Player Transform position 50,1,0", "touch Player EnemySide", "show Player",
-			"set Player Transform position 50,1,0", "touch Player EnemySide", "wait 2.1",
-			"set GameManager Singleton invulnerability true", "touch Player EnemySide", "show Player");
+			"set Player Transform position 50,1,0", "touch Player EnemySide");
 		Assert.Equal(1, Count(o, "Vibrate"));
 		Assert.Contains("Player at 0,1,0", o);
 		Assert.Contains("Touch: no enabled Collider2D on both sides", o);
-		Assert.Contains("Player at 50,1,0", o);
-		Assert.DoesNotContain("numLives=3", o);
-		Assert.Equal(2, Count(o, "PlayerStatus numLives=4 currentScore=0 jumpSpeed=5 superScale=1.5"));
+		Assert.Contains("PlayerStatus numLives=4 currentScore=0", o);
 	}
 
 	[Fact]
@@ -133,13 +130,14 @@ public class RaceTests
 	[Fact]
 	public void LastLifeLostLosesTheRace()
 	{
-		string o = Race("set Player PlayerStatus numLives 1", "touch Player EnemySide", "wait 4", "show");
+		string o = Race("set Player PlayerStatus numLives 1", "touch Player EnemySide", "wait 4", "show", "press ButtonContinue", "wait 2", "show Player");
 		Assert.Contains("sprite TitleFailed: level_failed", o);
 		Assert.Contains("label LabelLives: Lives: 0", o);
 		Assert.Contains("label LabelContinue: Retry", o);
 		Assert.DoesNotContain("PlayOneShot Victory", o);
 		Assert.Equal(1, GameManager.instance.levelUnlocked);
-		Assert.Equal(0, PlayerPrefs.GetInt("playerNumLives"));
+		Assert.Contains("Loading scene number: 5", o);
+		Assert.Contains("PlayerStatus numLives=5 currentScore=0", o);
 	}
 
 	[Fact]
@@ -150,13 +148,6 @@ public class RaceTests
 		Assert.Contains("PanelEndGame at 0,0,0 turn 0,0,0 inactive", o);
 		Assert.Contains("Level Completed", o);
 		Assert.True(PlayerPrefs.GetFloat("currentTime4") > 1);
-	}
-
-	[Fact]
-	public void ShowFpsDrawsTheFrameRateWhileOn()
-	{
-		string o = GameSession.Play("wait 4\nshow\nset GameManager Singleton showFPS true\nwait 0.1\nshow");
-		Assert.Equal(1, Count(o, "gui FPS: 60"));
 	}
 
 	// GameManager's rules, called in C# with the main menu up.

@@ -11,47 +11,31 @@ using Xunit;
 // PriledexUnit's services (jobs 11-14) on the Unity Ads and Google Play Games stand-ins.
 public class ServicesTests
 {
-	// The services as the preload scene holds them: PriledexUnit with its Initializer and a child per manager with
-	// its adapters; one UnityAdsAdapter per skippable video placement given.
+	// The preload scene as the start builds it (PriledexUnit with its Initializer, the managers and their adapters),
+	// with debug mode and the skippable video placements set in the inspector before it wakes.
 	static StringWriter Preload(bool debug = false, params string[] videoPlacements)
 	{
 		Engine.Reset();
 		var output = new StringWriter();
 		Engine.Out = output;
-		var root = new GameObject("PriledexUnit");
-		root.SetActive(false);
-		var ads = Child(root, "Ads");
-		ads.AddComponent<AdsManager>();
-		foreach (var placement in videoPlacements.Length > 0 ? videoPlacements : new[] { "video" })
+		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "services-tests-" + Environment.ProcessId + ".prefs");
+		File.Delete(PlayerPrefs.FilePath);
+		Engine.SceneBuilder = index =>
 		{
-			var unityAds = ads.AddComponent<UnityAdsAdapter>();
-			Set(unityAds, "androidGameId", "1234567");
-			Set(unityAds, "skippableVideoPlacementName", placement);
-			Set(unityAds, "rewardedVideoPlacementName", "rewardedVideo");
-		}
-		var achievements = Child(root, "Achievements");
-		achievements.AddComponent<AchievementsManager>();
-		achievements.AddComponent<GooglePlayAchievementsAdapter>();
-		var leaderboards = Child(root, "Leaderboards");
-		leaderboards.AddComponent<LeaderboardsManager>();
-		Set(leaderboards.AddComponent<GooglePlayLeaderboardsAdapter>(), "mainLeaderboardId", "LEADERBOARD_ID_MAIN");
-		var identity = Child(root, "Identity");
-		identity.AddComponent<IdentityManager>();
-		identity.AddComponent<GooglePlayIdentityAdapter>();
-		identity.AddComponent<StandaloneIdentityAdapter>();
-		Child(root, "Storage").AddComponent<StorageManager>();
-		root.AddComponent<Initializer>();
-		Set(root.AddComponent<PriledexUnit>(), "enableDebugMode", debug);
-		root.SetActive(true);
+			Scenes.Build(index);
+			Set(GameObject.Find("PriledexUnit").GetComponent<PriledexUnit>(), "enableDebugMode", debug);
+			var ads = GameObject.Find("Ads");
+			for (int i = 0; i < videoPlacements.Length; i++)
+			{
+				var unityAds = i == 0 ? ads.GetComponent<UnityAdsAdapter>() : ads.AddComponent<UnityAdsAdapter>();
+				Set(unityAds, "androidGameId", "1234567");
+				Set(unityAds, "rewardedVideoPlacementName", "rewardedVideo");
+				Set(unityAds, "skippableVideoPlacementName", videoPlacements[i]);
+			}
+		};
+		Engine.Boot(0);
 		Engine.Run(0.1f);
 		return output;
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		var child = new GameObject(name);
-		child.transform.parent = parent.transform;
-		return child;
 	}
 
 	static void Set(object target, string field, object value)
@@ -146,7 +130,7 @@ public class ServicesTests
 		PriledexUnit.Leaderboards.Current.ReportOwnScore(650);
 		PriledexUnit.Leaderboards.Current.RetrieveOwnScore((ok, score) => main = score);
 		PriledexUnit.Leaderboards.Current.RetrieveOwnScore("LB_OTHER", (ok, score) => other = score);
-		Assert.Equal("LEADERBOARD_ID_MAIN", main.LeaderboardIdentifier);
+		Assert.Equal("LEADERBOARD_ID_W1_L1", main.LeaderboardIdentifier);
 		Assert.Equal(650, main.Score);
 		Assert.Equal(0, other.Score);
 	}
@@ -169,15 +153,17 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void UnlockRaisesItsEventAndReadsBack()
+	public void UnlockRaisesItsEventOnceAndReadsBack()
 	{
-		Preload();
+		var output = Preload();
 		var unlocked = new List<string>();
 		PriledexUnit.Achievements.OnAchievementUnlock += unlocked.Add;
 		var adapter = PriledexUnit.Achievements.Current;
 		Assert.False(adapter.IsAchievementUnlocked("ACH_UNLOCK"));
 		adapter.UnlockAchievement("ACH_UNLOCK");
+		adapter.UnlockAchievement("ACH_UNLOCK");
 		Assert.Equal(new[] { "ACH_UNLOCK" }, unlocked);
+		Assert.Single(Regex.Matches(output.ToString(), "ACH_UNLOCK unlocked"));
 		Assert.True(adapter.IsAchievementUnlocked("ACH_UNLOCK"));
 		Assert.Equal(1f, adapter.GetAchievementProgress("ACH_UNLOCK"));
 	}
@@ -207,8 +193,6 @@ public class ServicesTests
 	[Fact]
 	public void StandaloneLogsInWithTheStoredIdElseTheDeviceId()
 	{
-		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "services-tests.prefs");
-		File.Delete(PlayerPrefs.FilePath);
 		Preload();
 		PriledexUnit.Identity.SetCurrentAdapter<StandaloneIdentityAdapter>();
 		var ids = new List<string>();
@@ -256,17 +240,5 @@ public class ServicesTests
 		manager.Initialize();
 		manager.SetCurrentAdapter<GooglePlayLeaderboardsAdapter>();
 		Assert.NotNull(manager.Current);
-	}
-
-	[Fact]
-	public void AnAchievementUnlocksOnlyOnce()
-	{
-		var output = Preload();
-		int unlocks = 0;
-		PriledexUnit.Achievements.OnAchievementUnlock += identifier => unlocks++;
-		PriledexUnit.Achievements.Current.UnlockAchievement("ACH_ONCE");
-		PriledexUnit.Achievements.Current.UnlockAchievement("ACH_ONCE");
-		Assert.Equal(1, unlocks);
-		Assert.Single(Regex.Matches(output.ToString(), "ACH_ONCE unlocked"));
 	}
 }
