@@ -222,10 +222,10 @@ public class GameManager : Singletone<GameManager>
 			levelUnlocked = Mathf.Clamp(levelUnlocked, 1, levelsPerWorld);
 		}
 
-		// Score and time both keep their best value through Mathf.Max, so a larger time replaces a
-		// smaller one.
+		// Score and time both keep their best value: the highest score and the lowest time (0 is an
+		// unfinished race, so the first time always goes in).
 		raceSuccessChampionship[(worldSelected * levelsPerWorld) + levelSelected] = Mathf.Max(raceSuccessChampionship[(worldSelected * levelsPerWorld) + levelSelected], puntuation);
-		raceSuccessChampionshipTime[(worldSelected * levelsPerWorld) + levelSelected] = Mathf.Max(raceSuccessChampionshipTime[(worldSelected * levelsPerWorld) + levelSelected], time);
+		raceSuccessChampionshipTime[(worldSelected * levelsPerWorld) + levelSelected] = raceSuccessChampionshipTime[(worldSelected * levelsPerWorld) + levelSelected] == 0 ? time : Mathf.Min(raceSuccessChampionshipTime[(worldSelected * levelsPerWorld) + levelSelected], time);
 		// Leaderboard value is the score minus half the time; for example 1000 points and 120
 		// seconds gives 1000 - 60 = 940.
 		SubmitScoreGooglePlayAndroid((int)((puntuation) - (time * 0.5f)));
@@ -241,7 +241,8 @@ public class GameManager : Singletone<GameManager>
 			// Report achievement to platform
 			ReportAchievement(worldSelected);
 
-			worldSelected++;
+			// The last world has no next one to move to.
+			worldSelected = Mathf.Min(worldSelected + 1, numWorlds - 1);
 			levelSelected = 1;
 		}
 
@@ -306,7 +307,7 @@ public class GameManager : Singletone<GameManager>
 			}
 			else
 			{
-				worldSelected++;
+				worldSelected = Mathf.Min(worldSelected + 1, numWorlds - 1);
 				levelSelected = 1;
 			}
 

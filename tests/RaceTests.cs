@@ -148,6 +148,8 @@ public class RaceTests
 		Assert.Contains("PanelEndGame at 0,0,0 turn 0,0,0 inactive", o);
 		Assert.Contains("Level Completed", o);
 		Assert.True(PlayerPrefs.GetFloat("currentTime4") > 1);
+		Assert.DoesNotContain("Exception", o);
+		Assert.NotEqual(0, PlayerPrefs.GetInt("raceChampionshipTime_20"));
 	}
 
 	// GameManager's rules, called in C# with the main menu up.
@@ -182,6 +184,17 @@ public class RaceTests
 		Assert.False(gm.GetIsLevelComplete(1));
 		Assert.Contains("achievement ACHIEVEMENT_ID_WORLD_1 unlocked", output.ToString());
 		Assert.Equal(2, PlayerPrefs.GetInt("worldUnlocked"));
+		// The last world reports its achievement and keeps its selection: there is no next world.
+		gm.worldUnlocked = 5;
+		for (int level = 1; level <= 4; level++)
+		{
+			gm.SetSelectedWorld(4);
+			gm.SetSelectedLevel(level);
+			gm.LevelComplete(100, 10);
+		}
+		Assert.Contains("achievement ACHIEVEMENT_ID_WORLD_5 unlocked", output.ToString());
+		Assert.Equal(4, gm.GetSelectedWorld());
+		Assert.Equal(10, PlayerPrefs.GetInt("raceChampionshipTime_20"));
 	}
 
 	[Fact]
@@ -194,7 +207,7 @@ public class RaceTests
 		gm.SetSelectedLevel(1);
 		gm.LevelComplete(80, 40);
 		Assert.Equal(100, gm.raceSuccessChampionship[1]);
-		Assert.Equal(50, gm.raceSuccessChampionshipTime[1]);
+		Assert.Equal(40, gm.raceSuccessChampionshipTime[1]);
 		Assert.Equal(2, gm.levelUnlocked);
 		Assert.Equal(100, PlayerPrefs.GetInt("raceChampionship_1"));
 	}
