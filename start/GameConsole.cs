@@ -172,7 +172,11 @@ public static class GameConsole
 		foreach (UISprite s in Visible<UISprite>()) output.WriteLine("sprite " + s.name + ": " + s.spriteName + Tint(s.color));
 		foreach (UISlider s in Visible<UISlider>()) output.WriteLine("slider " + s.name + ": " + N(s.value));
 		foreach (MeshFilter m in Visible<MeshFilter>())
-			if (m.sharedMesh != null) output.WriteLine("line " + m.name + ": " + m.sharedMesh.vertices.Length + " vertices");
+		{
+			Renderer r = m.GetComponent<Renderer>();
+			if (m.sharedMesh != null && r != null && r.enabled)
+				output.WriteLine("line " + m.name + ": " + m.sharedMesh.vertices.Length + " vertices" + Tint(Drawn(r.sharedMaterial)));
+		}
 		foreach (string text in GUI.Drawn) output.WriteLine("gui " + text);
 	}
 
@@ -208,6 +212,12 @@ public static class GameConsole
 	static IEnumerable<T> Visible<T>() where T : Component
 	{
 		return Object.FindObjectsOfType<T>().Where(c => c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabled));
+	}
+
+	// The colour a line is drawn in: an additive shader tints with _TintColor, the others use the main colour.
+	static Color Drawn(Material m)
+	{
+		return m == null ? Color.white : m.shader.name == "Particles/Additive" ? m.GetColor("_TintColor") : m.color;
 	}
 
 	static string Tint(Color c)

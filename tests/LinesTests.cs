@@ -43,8 +43,7 @@ public class LinesTests
 		Fresh();
 		string o = GameSession.Play("add Lines IPTLine\nwait 0.1\nshow\nset Lines IPTLine lineSegments 0,0,0 1,0,0 0,1,0 1,1,0 0,0,0 1,1,1\n"
 			+ "set Lines IPTLine rayColor 1,0,0,1\nwait 0.1\nshow");
-		Assert.Equal(new[] { "line Line: 8 vertices", "line Line: 12 vertices" }, o.Split('\n').Where(l => l.StartsWith("line ")));
-		Assert.Equal(Color.red, Tint(GameObject.Find("Line")));
+		Assert.Equal(new[] { "line Line: 8 vertices (green)", "line Line: 12 vertices (1,0,0,1)" }, o.Split('\n').Where(l => l.StartsWith("line ")));
 	}
 
 	[Fact]
