@@ -297,12 +297,13 @@ public class GameManager : Singletone<GameManager>
 		if(unlocked)
 		{	
 			// worldSelected+2 is the one-based number of the next world; for example finishing
-			// world 0 unlocks world 2. The clamp stops it past numWorlds.
+			// world 0 unlocks world 2. The clamp stops it past numWorlds, and the last world,
+			// which unlocks no other, keeps its levels open.
 			if(worldUnlocked < worldSelected+2)
 			{
 				worldUnlocked = worldSelected+2;
 				worldUnlocked = Mathf.Clamp(worldUnlocked, 1, numWorlds);
-				levelUnlocked = 1;
+				if(worldSelected+1 < numWorlds) levelUnlocked = 1;
 				isNewWorldUnlocked = true;
 			}
 			else

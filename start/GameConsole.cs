@@ -155,6 +155,7 @@ public static class GameConsole
 		if (type == typeof(List<EventDelegate>)) // onClick: OBJECT COMPONENT METHOD
 			return new List<EventDelegate> { new EventDelegate((EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback), Find(v[0]).GetComponent(ComponentType(v[1])), v[2])) };
 		if (typeof(Component).IsAssignableFrom(type)) return Find(s).GetComponent(type);
+		if (type == typeof(Material)) return Resources.Load(s, typeof(Material)); // an asset, from Resources
 		float[] n = s.Split(',').Select(F).ToArray();
 		if (type == typeof(Vector2)) return new Vector2(n[0], n[1]);
 		if (type == typeof(Vector3)) return new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0);

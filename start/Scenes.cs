@@ -48,7 +48,7 @@ public static class Scenes
 		unit.AddComponent<Initializer>();
 
 		GameObject logo = Go("Logo", UIRoot());
-		Sprite(logo, "logo_altivasoft");
+		Sprite(logo, "logo");
 		logo.AddComponent<logoAltivasoft>()._timeStamp = 3f;
 		MainCamera();
 	}
@@ -89,15 +89,16 @@ public static class Scenes
 		GameObject levels = Go("Levels", ui);
 		for (int w = 1; w <= 5; w++)
 		{
-			GameObject world = Go("World" + w, levels, 0, -120 * w);
+			// Rows at the origin, each button at its own place: the marker copies a button's local place.
+			GameObject world = Go("World" + w, levels);
 			for (int l = 1; l <= 4; l++)
 			{
-				LevelButton button = Button("W" + w + "Lvl" + l, world, "Level_Locked", 120 * l).AddComponent<LevelButton>();
+				LevelButton button = Button("W" + w + "Lvl" + l, world, "Level_Locked", 120 * l, -120 * w).AddComponent<LevelButton>();
 				button.world = w;
 				button.level = l;
 			}
 		}
-		Sprite(Go("Brandom", levels), "brandom").gameObject.AddComponent<SetBrandom>();
+		Sprite(Go("Marker", levels), "marker").gameObject.AddComponent<SetBrandom>();
 		Forward("ButtonBack", ui, GameManager.Scenes.MainMenu);
 		Back(ui, GameManager.Scenes.MainMenu);
 	}
@@ -250,9 +251,9 @@ public static class Scenes
 	}
 
 	// An NGUI button: its sprite, the button's sprite names and a collider for the event camera.
-	static GameObject Button(string name, GameObject parent, string sprite, float x = 0)
+	static GameObject Button(string name, GameObject parent, string sprite, float x = 0, float y = 0)
 	{
-		GameObject go = Go(name, parent, x);
+		GameObject go = Go(name, parent, x, y);
 		Sprite(go, sprite);
 		UIButton button = go.AddComponent<UIButton>();
 		button.normalSprite = button.hoverSprite = button.pressedSprite = button.disabledSprite = sprite;

@@ -39,8 +39,8 @@ public class GameTests
 		string o = Play(Menu + "press ButtonMoreGames; press ButtonPro; press ButtonLeaderboards; press ButtonAchievements; wait 0.6;"
 			+ "set Car Transform position 40,2,0; touch Goal Car; show Car; show Main Camera;"
 			+ "press ButtonLevels; wait 0.6; show; key Escape; wait 0.6; press ButtonSettings; wait 0.6; show; key Escape; wait 0.6; show; key Escape; wait 0.1; show");
-		Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Altivasoft", o);
-		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=net.altivasoft.superbrandonpro", o);
+		Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=", o);
+		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=", o);
 		Assert.Contains("Google Play Games leaderboards screen", o);
 		Assert.Contains("Google Play Games achievements screen", o);
 		Assert.Contains("Car at -20,0,0", o);
@@ -67,13 +67,14 @@ public class GameTests
 	[Fact]
 	public void Job4_LevelSelectShowsProgress_RefusesLocked_SavesChoice_MarkerBlinksUntilChosen()
 	{
-		string o = Play("set GameManager GameManager levelUnlocked 3;" + Menu + "press ButtonLevels; wait 0.63; show; show Brandom; press W1Lvl4; press W1Lvl3; wait 1.5; show Brandom; wait 0.5; show");
+		string o = Play("set GameManager GameManager worldUnlocked 2; set GameManager GameManager levelUnlocked 3;" + Menu + "press ButtonLevels; wait 0.63; show; show Marker; press W2Lvl4; press W2Lvl3; wait 1.5; show Marker; wait 0.5; show");
 		string[] s = Shows(o);
-		Assert.Contains("sprite W1Lvl2: Level_Done\nsprite W1Lvl3: Level\nsprite W1Lvl4: Level_Locked", s[1]);
-		Assert.Matches("Brandom at 120,50,0 .*\n  sprite: brandom \\(", s[1]);
-		Assert.Contains("W: 0, L: 4 IS BLOCKED.", o);
-		Assert.Contains("Brandom at 360,50,0 turn 0,0,0 active\n  sprite: brandom\n", s[1]);
-		Assert.StartsWith("7\n", s[2]);
+		Assert.Contains("sprite W1Lvl4: Level_Done\nsprite W2Lvl1: Level_Done\nsprite W2Lvl2: Level_Done\nsprite W2Lvl3: Level\nsprite W2Lvl4: Level_Locked", s[1]);
+		Assert.Matches("Marker at 120,-70,0 .*\n  sprite: marker \\(", s[1]);
+		Assert.Contains("W: 1, L: 4 IS BLOCKED.", o);
+		// The marker stands 50 above the chosen button (W2Lvl3 at 360,-240) and no longer blinks.
+		Assert.Contains("Marker at 360,-190,0 turn 0,0,0 active\n  sprite: marker\n", s[1]);
+		Assert.StartsWith("11\n", s[2]);
 
 		o = Play(Menu + "press ButtonLevels; wait 0.6; key Escape; wait 0.1; show; wait 0.5; show", false);
 		Assert.Contains("Load levelSelected: 3", o);

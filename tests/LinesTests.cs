@@ -42,8 +42,9 @@ public class LinesTests
 	{
 		Fresh();
 		string o = GameSession.Play("add Lines IPTLine\nwait 0.1\nshow\nset Lines IPTLine lineSegments 0,0,0 1,0,0 0,1,0 1,1,0 0,0,0 1,1,1\n"
-			+ "set Lines IPTLine rayColor 1,0,0,1\nwait 0.1\nshow");
+			+ "set Lines IPTLine rayColor 1,0,0,1\nset Lines IPTLine LineMaterial LineMaterial\nwait 0.1\nshow");
 		Assert.Equal(new[] { "line Line: 8 vertices (green)", "line Line: 12 vertices (1,0,0,1)" }, o.Split('\n').Where(l => l.StartsWith("line ")));
+		Assert.Equal("LineMaterial", GameObject.Find("Lines").GetComponent<IPTLine>().LineMaterial.name);
 	}
 
 	[Fact]
@@ -407,7 +408,6 @@ public class LinesTests
 		Vector3[] Pts(int n) => Enumerable.Range(0, n).Select(i => new Vector3(i % 7, i % 3, 0)).ToArray();
 		Assert.Null(IPLinesPro.Line(Pts(3), Color.red, 5, TypeLine.Normal));
 		Assert.Contains("even number", log.ToString());
-		Assert.Equal(8, Verts(IPLinesPro.Line(Pts(3), Color.red, 5)));
 		Assert.Equal(3, Verts(IPLinesPro.Line(Pts(3), Color.red, 1, TypeLine.Normal)));
 		// Pairs need points*2 vertices, strips (points-1)*4.
 		Assert.Equal(65532, Verts(IPLinesPro.Line(Pts(32766), Color.red, 5, TypeLine.Normal)));

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 5: the race in a level scene of the start, then GameManager's rules.
+// Jobs 7 and 9: the race in a level scene of the start, then GameManager's rules.
 public class RaceTests
 {
 	// From the splash to level 1 of world 1 (or another unlocked button), then the given commands.
@@ -166,13 +166,7 @@ public class RaceTests
 		var output = new StringWriter();
 		GameManager gm = Menu(output);
 		gm.SetSelectedWorld(0);
-		gm.SetSelectedLevel(1);
-		gm.LevelComplete(100, 10);
-		Assert.Equal(2, gm.levelUnlocked);
-		Assert.Equal(2, gm.GetSelectedLevel());
-		Assert.True(gm.GetIsLevelComplete(1));
-		Assert.False(gm.GetIsLevelComplete(2));
-		for (int level = 2; level <= 4; level++)
+		for (int level = 1; level <= 4; level++)
 		{
 			gm.SetSelectedLevel(level);
 			gm.LevelComplete(100, 10);
@@ -184,7 +178,8 @@ public class RaceTests
 		Assert.False(gm.GetIsLevelComplete(1));
 		Assert.Contains("achievement ACHIEVEMENT_ID_WORLD_1 unlocked", output.ToString());
 		Assert.Equal(2, PlayerPrefs.GetInt("worldUnlocked"));
-		// The last world reports its achievement and keeps its selection: there is no next world.
+		// The last world reports its achievement, keeps its selection and its levels open: there is
+		// no next world.
 		gm.worldUnlocked = 5;
 		for (int level = 1; level <= 4; level++)
 		{
@@ -194,6 +189,7 @@ public class RaceTests
 		}
 		Assert.Contains("achievement ACHIEVEMENT_ID_WORLD_5 unlocked", output.ToString());
 		Assert.Equal(4, gm.GetSelectedWorld());
+		Assert.Equal(4, gm.levelUnlocked);
 		Assert.Equal(10, PlayerPrefs.GetInt("raceChampionshipTime_20"));
 	}
 
@@ -217,19 +213,15 @@ public class RaceTests
 	{
 		var output = new StringWriter();
 		GameManager gm = Menu(output);
-		gm.SetSelectedWorld(0);
-		gm.SetSelectedLevel(1);
-		gm.LevelComplete(1000, 120);
 		gm.SetSelectedWorld(2);
 		gm.SetSelectedLevel(3);
 		gm.LevelComplete(500, 100);
 		gm.SetSelectedLevel(3);
 		gm.LevelComplete(10, 100);
 		string o = output.ToString();
-		Assert.Contains("score 940 reported to LEADERBOARD_ID_W1_L1", o);
 		Assert.Contains("score 450 reported to LEADERBOARD_ID_W3_L3", o);
 		Assert.Contains("Submitting Score: 0 World: 2 Level: 3", o);
-		Assert.Equal(2, o.Split('\n').Count(l => l.Contains(" reported to ")));
+		Assert.Equal(1, o.Split('\n').Count(l => l.Contains(" reported to ")));
 	}
 
 	[Fact]

@@ -30,9 +30,9 @@ namespace GooglePlayGames.BasicApi
 		public IScore PlayerScore { get; set; }
 	}
 
-	public enum LeaderboardStart { TopScores, PlayerCentered }
+	public enum LeaderboardStart { PlayerCentered }
 
-	public enum LeaderboardCollection { Public, Social }
+	public enum LeaderboardCollection { Public }
 
-	public enum LeaderboardTimeSpan { Daily, Weekly, AllTime }
+	public enum LeaderboardTimeSpan { AllTime }
 }

@@ -1,44 +1,43 @@
 // Stand-in for NGUI's inventory example: item databases, base and game items, a character's
-// equipment and the clickable item slots.
+// equipment and the clickable item slots, with what the example scripts of src/ call.
 using System.Collections.Generic;
 using UnityEngine;
 
 [System.Serializable]
 public class InvBaseItem
 {
-	public enum Slot { None, Weapon, Shield, Body, Shoulders, Bracers, Boots, Trinket }
+	public enum Slot { Hand, Head }
 
-	public int id16;
-	public Slot slot = Slot.None;
+	public int id;
+	public Slot slot;
 	public int minItemLevel = 1;
-	public int maxItemLevel = 50;
+	public int maxItemLevel = 1;
 }
 
 public class InvGameItem
 {
-	public enum Quality { Broken, Cursed, Damaged, Worn, Sturdy, Polished, Improved, Crafted, Superior, Enchanted, Epic, Legendary }
+	// The callers draw a quality from 0 to 11.
+	public enum Quality { Lowest = 0, Highest = 11 }
 
 	public readonly InvBaseItem baseItem;
-	public Quality quality = Quality.Sturdy;
+	public Quality quality;
 	public int itemLevel = 1;
 
 	public InvGameItem(int id, InvBaseItem bi) { baseItem = bi; }
 }
 
-// A full item ID is the database ID in the high 16 bits and the item's id16 in the low ones.
 public class InvDatabase : MonoBehaviour
 {
-	public int databaseID;
 	public List<InvBaseItem> items = new List<InvBaseItem>();
 
 	public static InvDatabase[] list { get { return FindObjectsOfType<InvDatabase>(); } }
 
-	public static InvBaseItem FindByID(int id32)
+	// The first item of that id in any database, else null.
+	public static InvBaseItem FindByID(int id)
 	{
 		foreach (InvDatabase db in list)
-			if (db.databaseID == id32 >> 16)
-				foreach (InvBaseItem item in db.items)
-					if (item.id16 == (id32 & 0xFFFF)) return item;
+			foreach (InvBaseItem item in db.items)
+				if (item.id == id) return item;
 		return null;
 	}
 }
@@ -49,14 +48,13 @@ public class InvEquipment : MonoBehaviour
 
 	public InvGameItem Equip(InvGameItem item)
 	{
-		return item == null ? null : Replace(item.baseItem.slot, item);
+		return Replace(item.baseItem.slot, item);
 	}
 
-	// Puts the item in the slot and returns what was there; an item of another slot, or the
-	// None slot, is refused and handed back.
+	// Puts the item in the slot and returns what was there; an item of another slot is handed back.
 	public InvGameItem Replace(InvBaseItem.Slot slot, InvGameItem item)
 	{
-		if (slot == InvBaseItem.Slot.None || (item != null && item.baseItem.slot != slot)) return item;
+		if (item != null && item.baseItem.slot != slot) return item;
 		InvGameItem before = GetItem(slot);
 		if (item == null) equipped.Remove(slot); else equipped[slot] = item;
 		return before;

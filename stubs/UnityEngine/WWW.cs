@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient();
 		readonly int frame = Time.frameCount;
@@ -29,7 +29,6 @@ namespace UnityEngine
 		public bool isDone => Time.frameCount > frame && Finish();
 		public byte[] bytes { get { Finish(); return data ?? new byte[0]; } }
 		public string text => Encoding.UTF8.GetString(bytes);
-		public void Dispose() { }
 
 		bool Finish()
 		{
