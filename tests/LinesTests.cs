@@ -29,7 +29,7 @@ public class LinesTests
 
 	static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 	static Mesh M(GameObject line) => line.GetComponent<MeshFilter>().mesh;
-	static int Verts(GameObject line) => M(line).vertexCount;
+	static int Verts(GameObject line) => M(line).vertices.Length;
 	static MeshTopology Topo(GameObject line) => M(line).GetTopology(0);
 	static Color Tint(GameObject line) => line.GetComponent<Renderer>().material.GetColor("_TintColor");
 	static Bounds Box(GameObject line) => line.GetComponent<Renderer>().bounds;
@@ -337,10 +337,10 @@ public class LinesTests
 		// Two triangles: 5 edges, one shared, give 5 new points; then 16 edges give 16 more.
 		Assert.Equal(9, Verts(IPLinesPro.PointFrame(target.transform, 1, Color.red)));
 		Mesh twice = M(IPLinesPro.PointFrame(target.transform, 2, Color.red));
-		Assert.Equal(25, twice.vertexCount);
+		Assert.Equal(25, twice.vertices.Length);
 		int half = System.Array.IndexOf(twice.vertices, new Vector3(0.5f, 0.5f, 0));
 		Assert.Equal(new Vector2(0.5f, 0.5f), twice.uv[half]);
-		Assert.Equal(4, target.GetComponent<MeshFilter>().mesh.vertexCount);
+		Assert.Equal(4, target.GetComponent<MeshFilter>().mesh.vertices.Length);
 	}
 
 	[Fact]

@@ -21,7 +21,6 @@ namespace UnityEngine
 		public Vector3[] vertices { get { return Dup(v); } set { v = Dup(value); } }
 		public Vector3[] normals { get { return Dup(n); } set { n = Dup(value); } }
 		public Vector2[] uv { get { return Dup(t); } set { t = Dup(value); } }
-		public int vertexCount => v.Length;
 		public int subMeshCount
 		{
 			get { return idx.Count; }
