@@ -16,6 +16,7 @@ public class BackButton : MonoBehaviour {
 				case GameManager.Scenes.Game:
 					break;
 				default:
+					LoadNewScene();
 					break;
 				}
 			}

@@ -176,7 +176,8 @@ public class GameManager : Singletone<GameManager>
 	{
 		levelSelected++;
 		// Si se ha completado todos los mundos, vamos al menu principal
-		if(levelSelected > levelUnlocked){
+		// (levelUnlocked counts the levels of the newest world only; older worlds are all open)
+		if(worldSelected + 1 == worldUnlocked && levelSelected > levelUnlocked){
 			return (int)Scenes.MainMenu;
 		}
 		
@@ -222,10 +223,12 @@ public class GameManager : Singletone<GameManager>
 			levelUnlocked = Mathf.Clamp(levelUnlocked, 1, levelsPerWorld);
 		}
 
-		// Score and time both keep their best value: the highest score and the lowest time (0 is an
-		// unfinished race, so the first time always goes in).
-		raceSuccessChampionship[(worldSelected * levelsPerWorld) + levelSelected] = Mathf.Max(raceSuccessChampionship[(worldSelected * levelsPerWorld) + levelSelected], puntuation);
-		raceSuccessChampionshipTime[(worldSelected * levelsPerWorld) + levelSelected] = raceSuccessChampionshipTime[(worldSelected * levelsPerWorld) + levelSelected] == 0 ? time : Mathf.Min(raceSuccessChampionshipTime[(worldSelected * levelsPerWorld) + levelSelected], time);
+		// Score and time both keep their best value in the arrays of the mode played: the highest
+		// score and the lowest time (0 is an unfinished race, so the first time always goes in).
+		int[] raceScores = gameModeChoosed == modeChoosed.Championship ? raceSuccessChampionship : raceSuccess;
+		int[] raceTimes = gameModeChoosed == modeChoosed.Championship ? raceSuccessChampionshipTime : raceSuccessTime;
+		raceScores[(worldSelected * levelsPerWorld) + levelSelected] = Mathf.Max(raceScores[(worldSelected * levelsPerWorld) + levelSelected], puntuation);
+		raceTimes[(worldSelected * levelsPerWorld) + levelSelected] = raceTimes[(worldSelected * levelsPerWorld) + levelSelected] == 0 ? time : Mathf.Min(raceTimes[(worldSelected * levelsPerWorld) + levelSelected], time);
 		// Leaderboard value is the score minus half the time; for example 1000 points and 120
 		// seconds gives 1000 - 60 = 940.
 		SubmitScoreGooglePlayAndroid((int)((puntuation) - (time * 0.5f)));
@@ -289,7 +292,7 @@ public class GameManager : Singletone<GameManager>
 		{
 			// A slot counts as done when its stored time is nonzero, so a time of 0 reads as
 			// unfinished.
-			if(this.raceSuccessChampionshipTime[(worldSelected * levelsPerWorld) + (i)] == 0)
+			if((gameModeChoosed == modeChoosed.Championship ? raceSuccessChampionshipTime : raceSuccessTime)[(worldSelected * levelsPerWorld) + (i)] == 0)
 				unlocked = false;
 		}
 

@@ -33,11 +33,11 @@ public class GoSheets : MonoBehaviour
 		int start = 0;
 		
 		// The sheet is downloaded only when the URL differs from the cached one, so repeated reads
-		// of the same sheet reuse one download.
+		// of the same sheet reuse one download; a failed download is not kept.
 		if (cachedURL != url) {
 			WWW www = new WWW (url);
 			yield return www;
-			cachedURL = url;
+			cachedURL = string.IsNullOrEmpty (www.error) ? url : null;
 			cachedSheet = www.text;
 		} else {
 			// Yielding on a cache hit as well means the callback always runs after at least one

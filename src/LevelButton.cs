@@ -21,9 +21,9 @@ public class LevelButton : MonoBehaviour {
 		mySprite = GetComponent<UISprite>();
 		myButton = GetComponent<UIButton>();
 		
-		// The fields still hold inspector values here, so the ad check runs before the name
-		// overwrites them.
-		if(world == 1 && level == 1){
+		// The fields still hold inspector values here, so the ad check reads the name: only the
+		// first level's button asks for the interstitial.
+		if(gameObject.name == "W1Lvl1"){
 			WelbeVo.PriledexUnit.Ads.ShowInterstitial();
 		}
 

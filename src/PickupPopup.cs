@@ -7,7 +7,7 @@ public class PickupPopup : MonoBehaviour {
 	private float popupTime = 0.1f;
 
 	/// <summary>
-	/// The flag is set only after the delay, so several hits within it each start a popup.
+	/// The flag is set on the first hit, so later hits within the delay start no other popup.
 	/// </summary>
 	void OnCollisionEnter2D(Collision2D coll) {
 		if (pickupCreated)
@@ -16,6 +16,7 @@ public class PickupPopup : MonoBehaviour {
 		}
 		if(coll.collider.tag == "Player")
 		{
+			pickupCreated = true;
 			StartCoroutine(Popup());
 		}
 	}
@@ -23,7 +24,6 @@ public class PickupPopup : MonoBehaviour {
 	IEnumerator Popup(){
 		yield return new WaitForSeconds(popupTime);
 		GameObject pipckupGO = (GameObject)Instantiate(popupPrefab,transform.position + new Vector3(0,1.5f,0),Quaternion.identity);
-		pickupCreated = true;
 		// The popup's great-grandparent object must handle MovePlatformPickup.
 		transform.parent.transform.parent.gameObject.SendMessage("MovePlatformPickup");
 	}

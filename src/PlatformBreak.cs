@@ -7,10 +7,10 @@ public class PlatformBreak : MonoBehaviour {
 	private float destroyTime = 0.1f;
 
 	/// <summary>
-	/// Each Player hit starts a coroutine; several hits within 0.1 s spawn several break effects.
+	/// The first Player hit starts the break; later hits within 0.1 s are counted and start nothing.
 	/// </summary>
 	void OnCollisionEnter2D(Collision2D coll) {
-		if (coll.collider.tag == "Player")
+		if (coll.collider.tag == "Player" && internalColCount++ == 0)
 		{
 		    StartCoroutine(DestroyPlatform());
 		}

@@ -93,9 +93,7 @@ public static class Scenes
 			GameObject world = Go("World" + w, levels);
 			for (int l = 1; l <= 4; l++)
 			{
-				LevelButton button = Button("W" + w + "Lvl" + l, world, "Level_Locked", 120 * l, -120 * w).AddComponent<LevelButton>();
-				button.world = w;
-				button.level = l;
+				Button("W" + w + "Lvl" + l, world, "Level_Locked", 120 * l, -120 * w).AddComponent<LevelButton>();
 			}
 		}
 		Sprite(Go("Marker", levels), "marker").gameObject.AddComponent<SetBrandom>();

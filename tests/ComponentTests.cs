@@ -153,10 +153,9 @@ public class ComponentTests
 	}
 
 	[Fact]
-	public void BackButtonLoadsItsSceneOnClickAndQuitsOnRelease()
+	public void BackButtonLoadsItsSceneOrQuitsOnRelease()
 	{
-		string o = Play("wait 3.5", "add Back BackButton", "add Back UIButton", "set Back BackButton sceneToGo Settings",
-			"set Back UIButton onClick Back BackButton LoadNewScene", "press Back", "wait 0.1", "show",
+		string o = Play("wait 3.5", "add Back BackButton", "set Back BackButton sceneToGo Settings", "press Back", "wait 0.1", "show",
 			"add Quit BackButton", "set Quit BackButton sceneToGo Quit", "press Quit");
 		Assert.Contains("scene 4", o);
 		Assert.True(Engine.QuitRequested);
@@ -172,7 +171,9 @@ public class ComponentTests
 		gm.levelUnlocked = 2;
 		Assert.Equal(6, gm.GetNextScene());
 		Assert.Equal((int)GameManager.Scenes.MainMenu, gm.GetNextScene());
-		gm.worldUnlocked = gm.levelUnlocked = 10;
+		// An older world's levels are all open, whatever the newest world's level counter says.
+		gm.worldUnlocked = 2;
+		gm.levelUnlocked = 1;
 		gm.SetSelectedWorld(0);
 		gm.SetSelectedLevel(4);
 		Assert.Equal(9, gm.GetNextScene());

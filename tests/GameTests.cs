@@ -72,6 +72,7 @@ public class GameTests
 		Assert.Contains("sprite W1Lvl4: Level_Done\nsprite W2Lvl1: Level_Done\nsprite W2Lvl2: Level_Done\nsprite W2Lvl3: Level\nsprite W2Lvl4: Level_Locked", s[1]);
 		Assert.Matches("Marker at 120,-70,0 .*\n  sprite: marker \\(", s[1]);
 		Assert.Contains("W: 1, L: 4 IS BLOCKED.", o);
+		Assert.Single(Regex.Matches(s[0], "Unity Ads: showing placement"));
 		// The marker stands 50 above the chosen button (W2Lvl3 at 360,-240) and no longer blinks.
 		Assert.Contains("Marker at 360,-190,0 turn 0,0,0 active\n  sprite: marker\n", s[1]);
 		Assert.StartsWith("11\n", s[2]);

@@ -209,6 +209,23 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void QuickRaceKeepsItsResultsInItsOwnSlotsAndUnlocksTheNextWorld()
+	{
+		GameManager gm = Menu(new StringWriter());
+		gm.gameModeChoosed = GameManager.modeChoosed.QuickRace;
+		gm.SetSelectedWorld(0);
+		for (int level = 1; level <= 4; level++)
+		{
+			gm.SetSelectedLevel(level);
+			gm.LevelComplete(100, 50);
+			if (level == 1) Assert.True(gm.GetIsLevelComplete(1));
+		}
+		Assert.Equal(50, PlayerPrefs.GetInt("raceTime_4"));
+		Assert.Equal(0, gm.raceSuccessChampionshipTime[4]);
+		Assert.Equal(2, gm.worldUnlocked);
+	}
+
+	[Fact]
 	public void LeaderboardGetsScoreLessHalfTheTimeOnTheLevelsBoard()
 	{
 		var output = new StringWriter();

@@ -29,6 +29,7 @@ namespace UnityEngine
 		public bool isDone => Time.frameCount > frame && Finish();
 		public byte[] bytes { get { Finish(); return data ?? new byte[0]; } }
 		public string text => Encoding.UTF8.GetString(bytes);
+		public string error { get { Finish(); return data == null ? "could not read the URL" : null; } }
 
 		bool Finish()
 		{
