@@ -226,11 +226,12 @@ static public class IPLinesPro
 
 
 		// Initialisation runs once; later calls do nothing even if the runtime flag or camera has
-		// changed.
+		// changed. A runtime line drawn once the container is gone (it goes with the scene it was
+		// made in) runs it again.
 		if(!isInicialized){
 		
-			// The container exists only if the flag was true at this single run. Runtime-mode
-			// draws parent new lines to it, so the flag must be set before the first draw.
+			// The container exists only if the flag was true at this run. Runtime-mode draws parent
+			// new lines to it.
 			if(isInRuntime){
 
 				IPLinesProContainer = new GameObject();
@@ -369,6 +370,12 @@ static public class IPLinesPro
 
 				_meshLine.AddComponent<MeshRenderer>();
 				_meshLine.name = _name;
+
+				if(!IPLinesProContainer){
+
+					isInicialized = false;
+					Inicialize();
+				}
 				_meshLine.transform.parent = IPLinesProContainer.transform;
 				LineObjects.Add(_meshLine);
 			}else{

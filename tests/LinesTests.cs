@@ -363,6 +363,14 @@ public class LinesTests
 	}
 
 	[Fact]
+	public void LinesDrawnAfterASceneLoad_GoInANewContainer()
+	{
+		Fresh();
+		string o = GameSession.Play("add L IPTStripLine\nwait 3.5\nadd L IPTStripLine\nwait 0.1\nshow Lines Pro Container");
+		Assert.Contains("Lines Pro Container at", o);
+	}
+
+	[Fact]
 	public void Material_DefaultIsSharedButEachRuntimeLineKeepsItsColour()
 	{
 		Fresh();
