@@ -44,9 +44,10 @@ public class IPBoundingBox : MonoBehaviour
     void Update()
     {
         bool _encapsulate = false;
+        int _slot = 0;
         // Bounds are rebuilt from the renderers each frame. Slot 0 of BoxObjects holds the
         // combined box, and a line object is reused when one already exists.
-        if (DrawBoundWithChildren(transform, ref _encapsulate, 0))
+        if (DrawBoundWithChildren(transform, ref _encapsulate, ref _slot))
         {
             Plane[] planes = GeometryUtility.CalculateFrustumPlanes(Camera.main);
             // Line boxes outside the camera frustum are not updated, so they keep their last
@@ -54,7 +55,7 @@ public class IPBoundingBox : MonoBehaviour
             if (GeometryUtility.TestPlanesAABB(planes, bounds))
             {
                 if (BoxObjects.Count == 0) BoxObjects.Add(IPLinesPro.Box(bounds, boundColorPlayMode, width, TypeLine.Strip, BehaviorLine.Interactive));
-                else IPLinesPro.Box(bounds, boundColorPlayMode, width, TypeLine.Strip, BehaviorLine.Interactive, BoxObjects[0]);
+                else BoxObjects[0] = IPLinesPro.Box(bounds, boundColorPlayMode, width, TypeLine.Strip, BehaviorLine.Interactive, BoxObjects[0]);
             }
         }
 
@@ -63,14 +64,14 @@ public class IPBoundingBox : MonoBehaviour
         {
             foreach (GameObject o in BoxObjects)
             {
-                if (o.GetComponent<Renderer>().enabled) o.GetComponent<Renderer>().enabled = false;
+                if (o && o.GetComponent<Renderer>().enabled) o.GetComponent<Renderer>().enabled = false;
             }
         }
         else
         {
             foreach (GameObject o in BoxObjects)
             {
-                if (!o.GetComponent<Renderer>().enabled) o.GetComponent<Renderer>().enabled = true;
+                if (o && !o.GetComponent<Renderer>().enabled) o.GetComponent<Renderer>().enabled = true;
             }
         }
     }
@@ -209,7 +210,7 @@ public class IPBoundingBox : MonoBehaviour
         return res;
     }
 
-    bool DrawBoundWithChildren(Transform transform, ref bool encapsulate, int i)
+    bool DrawBoundWithChildren(Transform transform, ref bool encapsulate, ref int i)
     {
         Bounds newBounds;
         bool res = false;
@@ -230,21 +231,21 @@ public class IPBoundingBox : MonoBehaviour
             res = true;
             if (boundsInChildren)
             {
+                // Each renderer takes the next slot after the combined box, depth-first, whether
+                // or not its box is in view, so every node keeps its own entry. An entry stays
+                // empty until its box is first in view.
+                i++;
                 Plane[] planes = GeometryUtility.CalculateFrustumPlanes(Camera.main);
                 if (GeometryUtility.TestPlanesAABB(planes, newBounds))
                 {
-                    // Slot i is the node's position among its siblings. The root is 0 and children
-                    // count from 1 at each level, so nodes in the same position under different
-                    // parents share an entry.
-                    if (BoxObjects.Count <= i) BoxObjects.Add(IPLinesPro.Box(newBounds, boundColorPlayMode, width, TypeLine.Strip, BehaviorLine.Interactive));
-                    else IPLinesPro.Box(newBounds, boundColorPlayMode, width, TypeLine.Strip, BehaviorLine.Interactive, BoxObjects[i]);
+                    while (BoxObjects.Count <= i) BoxObjects.Add(null);
+                    BoxObjects[i] = IPLinesPro.Box(newBounds, boundColorPlayMode, width, TypeLine.Strip, BehaviorLine.Interactive, BoxObjects[i]);
                 }
             }
         }
-        int j = 1;
         foreach (Transform t in transform)
         {
-            if (DrawBoundWithChildren(t, ref encapsulate, j++)) res = true;
+            if (DrawBoundWithChildren(t, ref encapsulate, ref i)) res = true;
         }
 
         return res;

@@ -191,14 +191,18 @@ public class LinesTests
 		child.AddComponent<SpriteRenderer>();
 		child.transform.position = new Vector3(3, 0, 0);
 		child.transform.parent = root.transform;
+		var leaf = new GameObject("leaf");
+		leaf.AddComponent<SpriteRenderer>();
+		leaf.transform.position = new Vector3(3, 3, 0);
+		leaf.transform.parent = child.transform;
 		var c = root.AddComponent<IPBoundingBox>();
 		c.showData = true;
 		Engine.Frame();
 		var boxes = Field<List<GameObject>>(c, "BoxObjects");
-		Assert.Equal(2, boxes.Count);
-		Bounds all = new Bounds(new Vector3(1.5f, 0, 0), new Vector3(4, 1, 0));
-		Assert.Equal(all, M(boxes[0]).bounds);
-		Assert.Equal(new Bounds(new Vector3(3, 0, 0), new Vector3(1, 1, 0)), M(boxes[1]).bounds);
+		// The combined box, then one per renderer.
+		Bounds all = new Bounds(new Vector3(1.5f, 1.5f, 0), new Vector3(4, 4, 0));
+		Assert.Equal(new[] { all, new Bounds(Vector3.zero, new Vector3(1, 1, 0)), new Bounds(new Vector3(3, 0, 0), new Vector3(1, 1, 0)),
+			new Bounds(new Vector3(3, 3, 0), new Vector3(1, 1, 0)) }, boxes.Select(b => M(b).bounds));
 		Assert.Equal(Color.red, Tint(boxes[0]));
 		Assert.Contains(all.ToString(), GUI.Drawn);
 		c.drawInGame = false;
