@@ -1477,19 +1477,17 @@ static public class IPLinesPro
 				return null;
 			}	
 			
-			Vector3[] points2 = new Vector3[points.Length * 2];			
+			Vector3[] points2 = new Vector3[segments * 2];			
 			
 			int k = 0;			
-			// Each pass writes two consecutive circle segments, i to i+1 and i+1 to i+2, as
-			// separate pairs in the layout DrawLine expects.
-			for (int i = 0; i <points.Length - 2; i += 2) {
+			// Each pass writes one circle segment, i to i+1, as a separate pair in the layout
+			// DrawLine expects, so odd segment counts close the circle too.
+			for (int i = 0; i <points.Length - 1; i ++) {
 				
 				points2[k] = points[i];					
 				points2[k + 1] = points[i + 1];					
-				points2[k+2] = points[i+1];
-				points2[k+3] = points[i+2];
 				
-				k += 4;
+				k += 2;
 			}
 			
 			CircleMesh = DrawLine(points2, color, thickness, _meshLine);

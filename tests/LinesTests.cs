@@ -301,6 +301,9 @@ public class LinesTests
 		Assert.Equal(16, Verts(IPLinesPro.Circle(4, Vector2.one, Color.red, 3)));
 		Vector3[] pairs = M(IPLinesPro.Circle(4, new Vector2(2, 1), Color.red, 1, TypeLine.Normal, BehaviorLine.Fixed)).vertices;
 		for (int i = 0; i < 4; i++) { Near(want[i], pairs[2 * i]); Near(want[i + 1], pairs[2 * i + 1]); }
+		Vector3[] odd = M(IPLinesPro.Circle(3, Vector2.one, Color.red, 1, TypeLine.LineList)).vertices;
+		Assert.Equal(6, odd.Length);
+		Near(Vector3.forward, odd[5]);
 		Assert.Null(IPLinesPro.Circle(0, Vector2.one, Color.red));
 	}
 
