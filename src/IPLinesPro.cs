@@ -1615,8 +1615,10 @@ static public class IPLinesPro
 		}
 		
 			
-		// For an unparented object this is the identity, so the thick path's conversion to local
-		// space leaves the mesh-space coordinates unchanged.
+		// A reused object is still under its target, so it is unparented first; then this is the
+		// identity, the thick path's conversion to local space leaves the mesh-space coordinates
+		// unchanged, and the target's scale below is applied once.
+		wireframedObject.transform.parent = null;
 		wireframedObject.transform.position = Vector3.zero;
 		wireframedObject.transform.rotation = Quaternion.identity;
 		wireframedObject.transform.localScale = Vector3.one;

@@ -324,12 +324,14 @@ public class LinesTests
 	{
 		Fresh();
 		GameObject target = Target(2);
+		target.transform.localScale = Vector3.one * 2;
 		GameObject wire = IPLinesPro.WireFrame(target.transform, Color.red);
 		Assert.Equal((12, MeshTopology.Lines), (Verts(wire), Topo(wire)));
 		Assert.Same(target.transform, wire.transform.parent);
 		Near(new Vector3(2, 0, 0), wire.transform.position);
 		Assert.Same(wire, IPLinesPro.WireFrame(target.transform, Color.red, 4, BehaviorLine.Interactive, wire));
 		Assert.Equal((24, MeshTopology.Quads), (Verts(wire), Topo(wire)));
+		Assert.Equal(Vector3.one * 2, wire.transform.lossyScale);
 		Assert.Null(IPLinesPro.WireFrame(new GameObject("bare").transform, Color.red));
 	}
 
