@@ -771,9 +771,11 @@ static public class IPLinesPro
 		
 		
 		// This branch must match SetColor, which reads material or sharedMaterial by the same
-		// flag.
+		// flag. At runtime the mesh of the draw before is released; reading mesh gives this
+		// line's own copy, so a mesh another object shares is left alone.
 		if(isInRuntime){
 			
+			UnityEngine.Object.Destroy(viewedModelFilter.mesh);
 			viewedModelFilter.mesh = mesh;
 			_meshLine.GetComponent<Renderer>().material = lineMaterial;
 			
@@ -860,6 +862,7 @@ static public class IPLinesPro
 		
 		if(isInRuntime){
 
+			UnityEngine.Object.Destroy(viewedModelFilter.mesh);
 			viewedModelFilter.mesh = mesh;
 			_meshLine.GetComponent<Renderer>().material = lineMaterial;
 			
@@ -1166,10 +1169,12 @@ static public class IPLinesPro
 		
 		if(isInRuntime){
 
-			// A reused object's previous mesh is emptied before the new one replaces it.
+			// A reused object's previous mesh is emptied and released before the new one replaces
+			// it.
 			if(viewedModelFilter.mesh){
 
 				viewedModelFilter.mesh.Clear();
+				UnityEngine.Object.Destroy(viewedModelFilter.mesh);
 			}
 			viewedModelFilter.mesh = mesh;
 			_meshLine.GetComponent<Renderer>().material = lineMaterial;
@@ -1351,6 +1356,7 @@ static public class IPLinesPro
 		
 		if(isInRuntime){
 			
+			UnityEngine.Object.Destroy(viewedModelFilter.mesh);
 			viewedModelFilter.mesh = mesh;
 			_meshLine.GetComponent<Renderer>().material = lineMaterial;
 			
@@ -1790,6 +1796,8 @@ static public class IPLinesPro
 		mesh.vertices = wireframedMesh.vertices;
 		mesh.uv = wireframedMesh.uv; 
 		mesh.SetIndices(indices, MeshTopology.Points, 0);
+		// The working copy is used up here.
+		UnityEngine.Object.DestroyImmediate(wireframedMesh);
 		
 
 		mesh.RecalculateBounds();
@@ -1798,6 +1806,7 @@ static public class IPLinesPro
 		
 		if(isInRuntime){
 			
+			UnityEngine.Object.Destroy(colorFiler.mesh);
 			colorFiler.mesh = mesh;			
 			wireframedObject.GetComponent<Renderer>().material = lineMaterial;	
 			

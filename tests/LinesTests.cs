@@ -380,6 +380,18 @@ public class LinesTests
 	}
 
 	[Fact]
+	public void Redraw_ReleasesTheMeshOfTheDrawBefore()
+	{
+		Fresh();
+		GameObject line = IPLinesPro.Line(Four, Color.red);
+		Mesh mesh = M(line);
+		IPLinesPro.Line(Four, Color.blue, 5, TypeLine.Strip, BehaviorLine.Interactive, line);
+		Engine.Frame();
+		Assert.True(mesh == null);
+		Assert.Equal(12, Verts(line));
+	}
+
+	[Fact]
 	public void Material_DefaultIsSharedButEachRuntimeLineKeepsItsColour()
 	{
 		Fresh();
