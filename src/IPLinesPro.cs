@@ -771,12 +771,14 @@ static public class IPLinesPro
 		
 		
 		// This branch must match SetColor, which reads material or sharedMaterial by the same
-		// flag. At runtime the mesh of the draw before is released; reading mesh gives this
-		// line's own copy, so a mesh another object shares is left alone.
+		// flag. At runtime the mesh and material copy of the draw before are released; reading
+		// mesh and material gives this line's own copies, so what another object shares is left
+		// alone.
 		if(isInRuntime){
 			
 			UnityEngine.Object.Destroy(viewedModelFilter.mesh);
 			viewedModelFilter.mesh = mesh;
+			UnityEngine.Object.Destroy(_meshLine.GetComponent<Renderer>().material);
 			_meshLine.GetComponent<Renderer>().material = lineMaterial;
 			
 		}else{
@@ -864,6 +866,7 @@ static public class IPLinesPro
 
 			UnityEngine.Object.Destroy(viewedModelFilter.mesh);
 			viewedModelFilter.mesh = mesh;
+			UnityEngine.Object.Destroy(_meshLine.GetComponent<Renderer>().material);
 			_meshLine.GetComponent<Renderer>().material = lineMaterial;
 			
 		}else{			
@@ -1170,13 +1173,14 @@ static public class IPLinesPro
 		if(isInRuntime){
 
 			// A reused object's previous mesh is emptied and released before the new one replaces
-			// it.
+			// it, and its material copy is released as in DrawLine.
 			if(viewedModelFilter.mesh){
 
 				viewedModelFilter.mesh.Clear();
 				UnityEngine.Object.Destroy(viewedModelFilter.mesh);
 			}
 			viewedModelFilter.mesh = mesh;
+			UnityEngine.Object.Destroy(_meshLine.GetComponent<Renderer>().material);
 			_meshLine.GetComponent<Renderer>().material = lineMaterial;
 			
 		}else{
@@ -1358,6 +1362,7 @@ static public class IPLinesPro
 			
 			UnityEngine.Object.Destroy(viewedModelFilter.mesh);
 			viewedModelFilter.mesh = mesh;
+			UnityEngine.Object.Destroy(_meshLine.GetComponent<Renderer>().material);
 			_meshLine.GetComponent<Renderer>().material = lineMaterial;
 			
 		}else{
@@ -1808,6 +1813,7 @@ static public class IPLinesPro
 			
 			UnityEngine.Object.Destroy(colorFiler.mesh);
 			colorFiler.mesh = mesh;			
+			UnityEngine.Object.Destroy(wireframedObject.GetComponent<Renderer>().material);
 			wireframedObject.GetComponent<Renderer>().material = lineMaterial;	
 			
 			

@@ -380,15 +380,16 @@ public class LinesTests
 	}
 
 	[Fact]
-	public void Redraw_ReleasesTheMeshOfTheDrawBefore()
+	public void Redraw_ReleasesTheMeshAndMaterialCopyOfTheDrawBefore()
 	{
 		Fresh();
 		GameObject line = IPLinesPro.Line(Four, Color.red);
 		Mesh mesh = M(line);
+		Material copy = line.GetComponent<Renderer>().material;
 		IPLinesPro.Line(Four, Color.blue, 5, TypeLine.Strip, BehaviorLine.Interactive, line);
 		Engine.Frame();
-		Assert.True(mesh == null);
-		Assert.Equal(12, Verts(line));
+		Assert.True(mesh == null && copy == null);
+		Assert.Equal((12, Color.blue), (Verts(line), Tint(line)));
 	}
 
 	[Fact]
