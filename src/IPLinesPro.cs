@@ -1504,7 +1504,11 @@ static public class IPLinesPro
 			CircleMesh = DrawLine(points2, color, thickness, _meshLine);
 		}
 		
-		CircleMesh.name = "Circle";
+		// A draw refused at its own vertex limit gives null, which is passed on.
+		if(CircleMesh != null){
+
+			CircleMesh.name = "Circle";
+		}
 		
 		return CircleMesh;
 	}	
