@@ -1116,11 +1116,10 @@ static public class IPLinesPro
 
 			
 		// U runs along the line and V across it. Each quad's start corners copy the U of the
-		// previous quad's end corners, and the last quad is forced to end at U = 1. With 2 points
-		// the step divides by zero to infinity, but the only quad is also the last, so its end is
-		// overwritten with 1.
+		// previous quad's end corners. The step is one over the quad count, points / 2, and the
+		// last quad is forced to end at U = 1, which absorbs float rounding.
 		k = 1;
-		float aux_coord = (1f / (points.Length-2));
+		float aux_coord = (1f / (points.Length / 2));
 		
 		for (int i = 0; i< uv.Length; i+=4){
 		
