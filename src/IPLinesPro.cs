@@ -62,9 +62,17 @@ static public class IPLinesPro
 
 	
 		// Destroy is deferred to the end of the frame, but the list entry goes at once so later
-		// loops skip it. An object not in the list is still destroyed.
+		// loops skip it. An object not in the list is still destroyed. Edit mode needs
+		// DestroyImmediate because Destroy is not allowed outside play mode.
 		LineObjects.Remove(_line);
-		UnityEngine.Object.Destroy(_line);
+
+		if(isInRuntime){
+
+			UnityEngine.Object.Destroy(_line);
+		}else{
+
+			UnityEngine.Object.DestroyImmediate(_line);
+		}
 	}
 	
 	/// <summary>
