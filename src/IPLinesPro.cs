@@ -62,9 +62,17 @@ static public class IPLinesPro
 
 	
 		// Destroy is deferred to the end of the frame, but the list entry goes at once so later
-		// loops skip it. An object not in the list is still destroyed.
+		// loops skip it. An object not in the list is still destroyed. Edit mode needs
+		// DestroyImmediate because Destroy is not allowed outside play mode.
 		LineObjects.Remove(_line);
-		UnityEngine.Object.Destroy(_line);
+
+		if(isInRuntime){
+
+			UnityEngine.Object.Destroy(_line);
+		}else{
+
+			UnityEngine.Object.DestroyImmediate(_line);
+		}
 	}
 	
 	/// <summary>
@@ -226,11 +234,12 @@ static public class IPLinesPro
 
 
 		// Initialisation runs once; later calls do nothing even if the runtime flag or camera has
-		// changed.
+		// changed. A runtime line drawn once the container is gone (it goes with the scene it was
+		// made in) runs it again.
 		if(!isInicialized){
 		
-			// The container exists only if the flag was true at this single run. Runtime-mode
-			// draws parent new lines to it, so the flag must be set before the first draw.
+			// The container exists only if the flag was true at this run. Runtime-mode draws parent
+			// new lines to it.
 			if(isInRuntime){
 
 				IPLinesProContainer = new GameObject();
@@ -369,6 +378,12 @@ static public class IPLinesPro
 
 				_meshLine.AddComponent<MeshRenderer>();
 				_meshLine.name = _name;
+
+				if(!IPLinesProContainer){
+
+					isInicialized = false;
+					Inicialize();
+				}
 				_meshLine.transform.parent = IPLinesProContainer.transform;
 				LineObjects.Add(_meshLine);
 			}else{
@@ -764,10 +779,14 @@ static public class IPLinesPro
 		
 		
 		// This branch must match SetColor, which reads material or sharedMaterial by the same
-		// flag.
+		// flag. At runtime the mesh and material copy of the draw before are released; reading
+		// mesh and material gives this line's own copies, so what another object shares is left
+		// alone.
 		if(isInRuntime){
 			
+			UnityEngine.Object.Destroy(viewedModelFilter.mesh);
 			viewedModelFilter.mesh = mesh;
+			UnityEngine.Object.Destroy(_meshLine.GetComponent<Renderer>().material);
 			_meshLine.GetComponent<Renderer>().material = lineMaterial;
 			
 		}else{
@@ -853,7 +872,9 @@ static public class IPLinesPro
 		
 		if(isInRuntime){
 
+			UnityEngine.Object.Destroy(viewedModelFilter.mesh);
 			viewedModelFilter.mesh = mesh;
+			UnityEngine.Object.Destroy(_meshLine.GetComponent<Renderer>().material);
 			_meshLine.GetComponent<Renderer>().material = lineMaterial;
 			
 		}else{			
@@ -1103,11 +1124,10 @@ static public class IPLinesPro
 
 			
 		// U runs along the line and V across it. Each quad's start corners copy the U of the
-		// previous quad's end corners, and the last quad is forced to end at U = 1. With 2 points
-		// the step divides by zero to infinity, but the only quad is also the last, so its end is
-		// overwritten with 1.
+		// previous quad's end corners. The step is one over the quad count, points / 2, and the
+		// last quad is forced to end at U = 1, which absorbs float rounding.
 		k = 1;
-		float aux_coord = (1f / (points.Length-2));
+		float aux_coord = (1f / (points.Length / 2));
 		
 		for (int i = 0; i< uv.Length; i+=4){
 		
@@ -1159,12 +1179,15 @@ static public class IPLinesPro
 		
 		if(isInRuntime){
 
-			// A reused object's previous mesh is emptied before the new one replaces it.
+			// A reused object's previous mesh is emptied and released before the new one replaces
+			// it, and its material copy is released as in DrawLine.
 			if(viewedModelFilter.mesh){
 
 				viewedModelFilter.mesh.Clear();
+				UnityEngine.Object.Destroy(viewedModelFilter.mesh);
 			}
 			viewedModelFilter.mesh = mesh;
+			UnityEngine.Object.Destroy(_meshLine.GetComponent<Renderer>().material);
 			_meshLine.GetComponent<Renderer>().material = lineMaterial;
 			
 		}else{
@@ -1344,7 +1367,9 @@ static public class IPLinesPro
 		
 		if(isInRuntime){
 			
+			UnityEngine.Object.Destroy(viewedModelFilter.mesh);
 			viewedModelFilter.mesh = mesh;
+			UnityEngine.Object.Destroy(_meshLine.GetComponent<Renderer>().material);
 			_meshLine.GetComponent<Renderer>().material = lineMaterial;
 			
 		}else{
@@ -1470,25 +1495,27 @@ static public class IPLinesPro
 				return null;
 			}	
 			
-			Vector3[] points2 = new Vector3[points.Length * 2];			
+			Vector3[] points2 = new Vector3[segments * 2];			
 			
 			int k = 0;			
-			// Each pass writes two consecutive circle segments, i to i+1 and i+1 to i+2, as
-			// separate pairs in the layout DrawLine expects.
-			for (int i = 0; i <points.Length - 2; i += 2) {
+			// Each pass writes one circle segment, i to i+1, as a separate pair in the layout
+			// DrawLine expects, so odd segment counts close the circle too.
+			for (int i = 0; i <points.Length - 1; i ++) {
 				
 				points2[k] = points[i];					
 				points2[k + 1] = points[i + 1];					
-				points2[k+2] = points[i+1];
-				points2[k+3] = points[i+2];
 				
-				k += 4;
+				k += 2;
 			}
 			
 			CircleMesh = DrawLine(points2, color, thickness, _meshLine);
 		}
 		
-		CircleMesh.name = "Circle";
+		// A draw refused at its own vertex limit gives null, which is passed on.
+		if(CircleMesh != null){
+
+			CircleMesh.name = "Circle";
+		}
 		
 		return CircleMesh;
 	}	
@@ -1610,8 +1637,10 @@ static public class IPLinesPro
 		}
 		
 			
-		// For an unparented object this is the identity, so the thick path's conversion to local
-		// space leaves the mesh-space coordinates unchanged.
+		// A reused object is still under its target, so it is unparented first; then this is the
+		// identity, the thick path's conversion to local space leaves the mesh-space coordinates
+		// unchanged, and the target's scale below is applied once.
+		wireframedObject.transform.parent = null;
 		wireframedObject.transform.position = Vector3.zero;
 		wireframedObject.transform.rotation = Quaternion.identity;
 		wireframedObject.transform.localScale = Vector3.one;
@@ -1783,6 +1812,8 @@ static public class IPLinesPro
 		mesh.vertices = wireframedMesh.vertices;
 		mesh.uv = wireframedMesh.uv; 
 		mesh.SetIndices(indices, MeshTopology.Points, 0);
+		// The working copy is used up here.
+		UnityEngine.Object.DestroyImmediate(wireframedMesh);
 		
 
 		mesh.RecalculateBounds();
@@ -1791,7 +1822,9 @@ static public class IPLinesPro
 		
 		if(isInRuntime){
 			
+			UnityEngine.Object.Destroy(colorFiler.mesh);
 			colorFiler.mesh = mesh;			
+			UnityEngine.Object.Destroy(wireframedObject.GetComponent<Renderer>().material);
 			wireframedObject.GetComponent<Renderer>().material = lineMaterial;	
 			
 			

@@ -191,14 +191,18 @@ public class LinesTests
 		child.AddComponent<SpriteRenderer>();
 		child.transform.position = new Vector3(3, 0, 0);
 		child.transform.parent = root.transform;
+		var leaf = new GameObject("leaf");
+		leaf.AddComponent<SpriteRenderer>();
+		leaf.transform.position = new Vector3(3, 3, 0);
+		leaf.transform.parent = child.transform;
 		var c = root.AddComponent<IPBoundingBox>();
 		c.showData = true;
 		Engine.Frame();
 		var boxes = Field<List<GameObject>>(c, "BoxObjects");
-		Assert.Equal(2, boxes.Count);
-		Bounds all = new Bounds(new Vector3(1.5f, 0, 0), new Vector3(4, 1, 0));
-		Assert.Equal(all, M(boxes[0]).bounds);
-		Assert.Equal(new Bounds(new Vector3(3, 0, 0), new Vector3(1, 1, 0)), M(boxes[1]).bounds);
+		// The combined box, then one per renderer.
+		Bounds all = new Bounds(new Vector3(1.5f, 1.5f, 0), new Vector3(4, 4, 0));
+		Assert.Equal(new[] { all, new Bounds(Vector3.zero, new Vector3(1, 1, 0)), new Bounds(new Vector3(3, 0, 0), new Vector3(1, 1, 0)),
+			new Bounds(new Vector3(3, 3, 0), new Vector3(1, 1, 0)) }, boxes.Select(b => M(b).bounds));
 		Assert.Equal(Color.red, Tint(boxes[0]));
 		Assert.Contains(all.ToString(), GUI.Drawn);
 		c.drawInGame = false;
@@ -297,6 +301,9 @@ public class LinesTests
 		Assert.Equal(16, Verts(IPLinesPro.Circle(4, Vector2.one, Color.red, 3)));
 		Vector3[] pairs = M(IPLinesPro.Circle(4, new Vector2(2, 1), Color.red, 1, TypeLine.Normal, BehaviorLine.Fixed)).vertices;
 		for (int i = 0; i < 4; i++) { Near(want[i], pairs[2 * i]); Near(want[i + 1], pairs[2 * i + 1]); }
+		Vector3[] odd = M(IPLinesPro.Circle(3, Vector2.one, Color.red, 1, TypeLine.LineList)).vertices;
+		Assert.Equal(6, odd.Length);
+		Near(Vector3.forward, odd[5]);
 		Assert.Null(IPLinesPro.Circle(0, Vector2.one, Color.red));
 	}
 
@@ -317,12 +324,14 @@ public class LinesTests
 	{
 		Fresh();
 		GameObject target = Target(2);
+		target.transform.localScale = Vector3.one * 2;
 		GameObject wire = IPLinesPro.WireFrame(target.transform, Color.red);
 		Assert.Equal((12, MeshTopology.Lines), (Verts(wire), Topo(wire)));
 		Assert.Same(target.transform, wire.transform.parent);
 		Near(new Vector3(2, 0, 0), wire.transform.position);
 		Assert.Same(wire, IPLinesPro.WireFrame(target.transform, Color.red, 4, BehaviorLine.Interactive, wire));
 		Assert.Equal((24, MeshTopology.Quads), (Verts(wire), Topo(wire)));
+		Assert.Equal(Vector3.one * 2, wire.transform.lossyScale);
 		Assert.Null(IPLinesPro.WireFrame(new GameObject("bare").transform, Color.red));
 	}
 
@@ -360,6 +369,27 @@ public class LinesTests
 		Assert.True(a == null);
 		IPLinesPro.ActivateLines(false);
 		Assert.False(b.activeSelf);
+	}
+
+	[Fact]
+	public void LinesDrawnAfterASceneLoad_GoInANewContainer()
+	{
+		Fresh();
+		string o = GameSession.Play("add L IPTStripLine\nwait 3.5\nadd L IPTStripLine\nwait 0.1\nshow Lines Pro Container");
+		Assert.Contains("Lines Pro Container at", o);
+	}
+
+	[Fact]
+	public void Redraw_ReleasesTheMeshAndMaterialCopyOfTheDrawBefore()
+	{
+		Fresh();
+		GameObject line = IPLinesPro.Line(Four, Color.red);
+		Mesh mesh = M(line);
+		Material copy = line.GetComponent<Renderer>().material;
+		IPLinesPro.Line(Four, Color.blue, 5, TypeLine.Strip, BehaviorLine.Interactive, line);
+		Engine.Frame();
+		Assert.True(mesh == null && copy == null);
+		Assert.Equal((12, Color.blue), (Verts(line), Tint(line)));
 	}
 
 	[Fact]
