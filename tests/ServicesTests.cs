@@ -111,10 +111,14 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void ReportedScoreReadsBack()
+	public void ScoreReadsBackOnceReported()
 	{
 		Preload();
 		LeaderboardsScore read = null;
+		bool? found = null;
+		PriledexUnit.Leaderboards.Current.RetrieveOwnScore("LB_READ", (ok, score) => { found = ok; read = score; });
+		Assert.False(found);
+		Assert.Null(read);
 		PriledexUnit.Leaderboards.Current.ReportOwnScore("LB_READ", 480);
 		PriledexUnit.Leaderboards.Current.RetrieveOwnScore("LB_READ", (ok, score) => read = score);
 		Assert.Equal(480, read.Score);

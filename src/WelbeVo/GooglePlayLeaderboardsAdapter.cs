@@ -90,11 +90,13 @@ namespace WelbeVo
                 if (isSuccess)
                 {
                     // Loads a single player-centred row from the public all-time board;
-                    // data.PlayerScore is the local player's entry.
+                    // data.PlayerScore is the local player's entry, null while the player has no
+                    // score. A failed load, or no score, gives false and a null score.
                     PlayGamesPlatform.Instance.LoadScores(leaderboardIdentifier, LeaderboardStart.PlayerCentered, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime,
                         data =>
                         {
-                            callback(true, CreateLeaderboardsScore(data.PlayerScore));
+                            bool hasScore = data.Valid && data.PlayerScore != null;
+                            callback(hasScore, hasScore ? CreateLeaderboardsScore(data.PlayerScore) : null);
                         });
                 }
                 else

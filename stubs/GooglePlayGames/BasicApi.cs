@@ -27,6 +27,7 @@ namespace GooglePlayGames.BasicApi
 
 	public class LeaderboardScoreData
 	{
+		public bool Valid { get; set; }
 		public IScore PlayerScore { get; set; }
 	}
 

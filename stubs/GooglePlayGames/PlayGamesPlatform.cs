@@ -110,14 +110,14 @@ namespace GooglePlayGames
 		}
 
 		/// <summary>
-		/// The player is the only one on the boards here, so a scored player ranks 1; without a score, value and rank
-		/// are 0.
+		/// The player is the only one on the boards here, so a scored player ranks 1; without a score, PlayerScore is
+		/// null.
 		/// </summary>
 		public void LoadScores(string leaderboardId, LeaderboardStart start, int rowCount, LeaderboardCollection collection, LeaderboardTimeSpan timeSpan, Action<LeaderboardScoreData> callback)
 		{
 			long best;
 			bool hasScore = scores.TryGetValue(leaderboardId, out best);
-			callback(new LeaderboardScoreData { PlayerScore = new Score(leaderboardId, best, user.id, hasScore ? 1 : 0) });
+			callback(new LeaderboardScoreData { Valid = true, PlayerScore = hasScore ? new Score(leaderboardId, best, user.id, 1) : null });
 		}
 
 		public void ShowLeaderboardUI()
