@@ -85,6 +85,16 @@ public class ServicesTests
 	}
 
 	[Fact]
+	public void UnityAdsInitializesWithTheIosGameIdOnIos()
+	{
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		var output = Preload();
+		Application.platform = RuntimePlatform.Android;
+		Assert.Contains("initialized with game id 1234568", output.ToString());
+		Assert.True(GameObject.Find("Ads").GetComponent<UnityAdsAdapter>().IsInitialized);
+	}
+
+	[Fact]
 	public void DisabledAdsShowNothingUntilEnabled()
 	{
 		var output = Preload();

@@ -39,7 +39,7 @@ namespace WelbeVo
 
 		public override void Initialize()
 		{
-            Advertisement.Initialize(androidGameId);
+            Advertisement.Initialize(Application.platform == RuntimePlatform.IPhonePlayer ? iosGameId : androidGameId);
 			isInitialized = true;
 		}
 
