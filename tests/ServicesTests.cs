@@ -95,6 +95,15 @@ public class ServicesTests
 	}
 
 	[Fact]
+	public void ReloadedPreloadInitializesTheServicesOnce()
+	{
+		var output = Preload();
+		Application.LoadLevel(0);
+		Engine.Run(0.1f);
+		Assert.Single(Regex.Matches(output.ToString(), "Unity Ads: initialized"));
+	}
+
+	[Fact]
 	public void DisabledAdsShowNothingUntilEnabled()
 	{
 		var output = Preload();

@@ -177,14 +177,15 @@ namespace WelbeVo
             {
                 // If the singleton instance is null, this object must be set as the singleton instance.
                 instance = this;
-                // Destroy is deferred to the end of the frame, so a duplicate still runs the
-                // initializers and debug setup below.
+                // Destroy is deferred to the end of the frame, so a duplicate returns at once to
+                // skip the initializers and debug setup below.
                 DontDestroyOnLoad(gameObject);
             }
             else if (instance != this)
             {
                 // Something went wrong and there is an instance of PriledexSingleton.
                 Destroy(gameObject);
+                return;
             }
 
             // Only Initializer components on this GameObject run here, in component order.
