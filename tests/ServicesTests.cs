@@ -164,7 +164,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void UnlockRaisesItsEventOnceAndReadsBack()
+	public void UnlocksRaiseTheirEventsOnceAndReadBack()
 	{
 		var output = Preload();
 		var unlocked = new List<string>();
@@ -172,8 +172,10 @@ public class ServicesTests
 		var adapter = PriledexUnit.Achievements.Current;
 		Assert.False(adapter.IsAchievementUnlocked("ACH_UNLOCK"));
 		adapter.UnlockAchievement("ACH_UNLOCK");
+		adapter.UnlockAchievement("ACH_OTHER");
 		adapter.UnlockAchievement("ACH_UNLOCK");
-		Assert.Equal(new[] { "ACH_UNLOCK" }, unlocked);
+		Engine.Frame();
+		Assert.Equal(new[] { "ACH_UNLOCK", "ACH_OTHER" }, unlocked);
 		Assert.Single(Regex.Matches(output.ToString(), "ACH_UNLOCK unlocked"));
 		Assert.True(adapter.IsAchievementUnlocked("ACH_UNLOCK"));
 		Assert.Equal(1f, adapter.GetAchievementProgress("ACH_UNLOCK"));

@@ -12,8 +12,6 @@ namespace WelbeVo
 		private bool isLoggedIn = false;
 		private bool isInitialized = false;
 
-		private string pendingAchievementIdentifier;
-
 		public override void Initialize()
 		{
 			if (PlayGamesPlatform.Instance != null)
@@ -101,11 +99,8 @@ namespace WelbeVo
 				// notification is raised.
 				if (isSuccess && !IsAchievementUnlocked(identifier))
 				{
-					// Only one identifier is held; the unlock callback reports whichever was
-					// stored last.
-					pendingAchievementIdentifier = identifier;
-
-					PlayGamesPlatform.Instance.UnlockAchievement(identifier, AchievementUnlockCallback);
+					// Each unlock callback reports its own identifier.
+					PlayGamesPlatform.Instance.UnlockAchievement(identifier, success => AchievementUnlockCallback(identifier, success));
 				}
 			});
 		}
@@ -122,11 +117,11 @@ namespace WelbeVo
 			});
 		}
 
-		private void AchievementUnlockCallback(bool success)
+		private void AchievementUnlockCallback(string identifier, bool success)
 		{
 			if (success)
 			{
-				NotifyAchievementUnlock(pendingAchievementIdentifier);
+				NotifyAchievementUnlock(identifier);
 			}
 		}
 

@@ -1,6 +1,6 @@
 // Stand-in for Google Play Games: no Google services here. Sign-in always succeeds, as the player of this device; the
 // scores and achievements reported in this run (until Engine.Reset) are kept, so they read back, and the achievements
-// and leaderboards screens print them on Engine.Out.
+// and leaderboards screens print them on Engine.Out. An unlock is answered on the next frame, as a server would.
 using System;
 using System.Collections.Generic;
 using GooglePlayGames.BasicApi;
@@ -68,7 +68,7 @@ namespace GooglePlayGames
 			achievement.IsUnlocked = true;
 			achievement.CurrentSteps = achievement.TotalSteps;
 			Engine.Out.WriteLine("Google Play Games: achievement " + achievementId + " unlocked");
-			callback(true);
+			Engine.answers.Add(() => callback(true));
 		}
 
 		/// <summary>

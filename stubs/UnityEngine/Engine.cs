@@ -20,6 +20,8 @@ namespace UnityEngine
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
+		// What the stand-ins of outside services answer on the next frame.
+		internal static readonly List<Action> answers = new List<Action>();
 		static readonly List<(Object obj, double due)> doomed = new List<(Object, double)>();
 		static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 		internal static bool building;
@@ -32,7 +34,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
-			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear();
+			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); answers.Clear(); doomed.Clear();
 			building = false; pendingLevel = -1; QuitRequested = false;
 			Application.loadedLevel = 0;
 			Application.ClearLog();
@@ -62,6 +64,11 @@ namespace UnityEngine
 				else if (!co.owner || !co.owner.gameObject.activeInHierarchy) co.done = true;
 				else if (co.Ready()) co.Step();
 			coroutines.RemoveAll(c => c.done);
+			foreach (Action answer in answers.ToArray())
+			{
+				answers.Remove(answer);
+				try { answer(); } catch (Exception e) { Debug.LogException(e); }
+			}
 			foreach (Invocation i in invokes.ToArray())
 			{
 				if (!i.owner) invokes.Remove(i);
