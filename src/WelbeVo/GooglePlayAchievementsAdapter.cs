@@ -14,7 +14,7 @@ namespace WelbeVo
 
 		public override void Initialize()
 		{
-			if (PlayGamesPlatform.Instance != null)
+			if (PlayGamesPlatform.Instance == null)
 			{
 				PlayGamesPlatform.InitializeInstance(PlayGamesClientConfiguration.DefaultConfiguration);
 			}

@@ -38,7 +38,7 @@ namespace WelbeVo
 #pragma warning disable 0169 // Disable warnings due to Unity Editor Events
         public override void Initialize()
         {
-            if (PlayGamesPlatform.Instance != null)
+            if (PlayGamesPlatform.Instance == null)
             {
                 PlayGamesPlatform.InitializeInstance(PlayGamesClientConfiguration.DefaultConfiguration);
             }

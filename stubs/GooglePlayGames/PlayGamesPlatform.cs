@@ -18,13 +18,17 @@ namespace GooglePlayGames
 			Engine.Resetting += () => instance = null;
 		}
 
+		/// <summary>
+		/// Initialized with the default configuration on first use.
+		/// </summary>
 		public static PlayGamesPlatform Instance
 		{
-			get { return instance ?? (instance = new PlayGamesPlatform()); }
+			get { if (instance == null) InitializeInstance(PlayGamesClientConfiguration.DefaultConfiguration); return instance; }
 		}
 
 		public static void InitializeInstance(PlayGamesClientConfiguration configuration)
 		{
+			instance = new PlayGamesPlatform();
 			Engine.Out.WriteLine("Google Play Games: initialized");
 		}
 
