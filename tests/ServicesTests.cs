@@ -85,6 +85,25 @@ public class ServicesTests
 	}
 
 	[Fact]
+	public void UnityAdsInitializesWithTheIosGameIdOnIos()
+	{
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		var output = Preload();
+		Application.platform = RuntimePlatform.Android;
+		Assert.Contains("initialized with game id 1234568", output.ToString());
+		Assert.True(GameObject.Find("Ads").GetComponent<UnityAdsAdapter>().IsInitialized);
+	}
+
+	[Fact]
+	public void ReloadedPreloadInitializesTheServicesOnce()
+	{
+		var output = Preload();
+		Application.LoadLevel(0);
+		Engine.Run(0.1f);
+		Assert.Single(Regex.Matches(output.ToString(), "Unity Ads: initialized"));
+	}
+
+	[Fact]
 	public void DisabledAdsShowNothingUntilEnabled()
 	{
 		var output = Preload();
@@ -111,10 +130,14 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void ReportedScoreReadsBack()
+	public void ScoreReadsBackOnceReported()
 	{
 		Preload();
 		LeaderboardsScore read = null;
+		bool? found = null;
+		PriledexUnit.Leaderboards.Current.RetrieveOwnScore("LB_READ", (ok, score) => { found = ok; read = score; });
+		Assert.False(found);
+		Assert.Null(read);
 		PriledexUnit.Leaderboards.Current.ReportOwnScore("LB_READ", 480);
 		PriledexUnit.Leaderboards.Current.RetrieveOwnScore("LB_READ", (ok, score) => read = score);
 		Assert.Equal(480, read.Score);
@@ -141,7 +164,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void UnlockRaisesItsEventOnceAndReadsBack()
+	public void UnlocksRaiseTheirEventsOnceAndReadBack()
 	{
 		var output = Preload();
 		var unlocked = new List<string>();
@@ -149,8 +172,10 @@ public class ServicesTests
 		var adapter = PriledexUnit.Achievements.Current;
 		Assert.False(adapter.IsAchievementUnlocked("ACH_UNLOCK"));
 		adapter.UnlockAchievement("ACH_UNLOCK");
+		adapter.UnlockAchievement("ACH_OTHER");
 		adapter.UnlockAchievement("ACH_UNLOCK");
-		Assert.Equal(new[] { "ACH_UNLOCK" }, unlocked);
+		Engine.Frame();
+		Assert.Equal(new[] { "ACH_UNLOCK", "ACH_OTHER" }, unlocked);
 		Assert.Single(Regex.Matches(output.ToString(), "ACH_UNLOCK unlocked"));
 		Assert.True(adapter.IsAchievementUnlocked("ACH_UNLOCK"));
 		Assert.Equal(1f, adapter.GetAchievementProgress("ACH_UNLOCK"));

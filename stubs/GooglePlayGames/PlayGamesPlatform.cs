@@ -1,6 +1,6 @@
 // Stand-in for Google Play Games: no Google services here. Sign-in always succeeds, as the player of this device; the
 // scores and achievements reported in this run (until Engine.Reset) are kept, so they read back, and the achievements
-// and leaderboards screens print them on Engine.Out.
+// and leaderboards screens print them on Engine.Out. An unlock is answered on the next frame, as a server would.
 using System;
 using System.Collections.Generic;
 using GooglePlayGames.BasicApi;
@@ -18,13 +18,17 @@ namespace GooglePlayGames
 			Engine.Resetting += () => instance = null;
 		}
 
+		/// <summary>
+		/// Initialized with the default configuration on first use.
+		/// </summary>
 		public static PlayGamesPlatform Instance
 		{
-			get { return instance ?? (instance = new PlayGamesPlatform()); }
+			get { if (instance == null) InitializeInstance(PlayGamesClientConfiguration.DefaultConfiguration); return instance; }
 		}
 
 		public static void InitializeInstance(PlayGamesClientConfiguration configuration)
 		{
+			instance = new PlayGamesPlatform();
 			Engine.Out.WriteLine("Google Play Games: initialized");
 		}
 
@@ -68,7 +72,7 @@ namespace GooglePlayGames
 			achievement.IsUnlocked = true;
 			achievement.CurrentSteps = achievement.TotalSteps;
 			Engine.Out.WriteLine("Google Play Games: achievement " + achievementId + " unlocked");
-			callback(true);
+			Engine.answers.Add(() => callback(true));
 		}
 
 		/// <summary>
@@ -110,14 +114,14 @@ namespace GooglePlayGames
 		}
 
 		/// <summary>
-		/// The player is the only one on the boards here, so a scored player ranks 1; without a score, value and rank
-		/// are 0.
+		/// The player is the only one on the boards here, so a scored player ranks 1; without a score, PlayerScore is
+		/// null.
 		/// </summary>
 		public void LoadScores(string leaderboardId, LeaderboardStart start, int rowCount, LeaderboardCollection collection, LeaderboardTimeSpan timeSpan, Action<LeaderboardScoreData> callback)
 		{
 			long best;
 			bool hasScore = scores.TryGetValue(leaderboardId, out best);
-			callback(new LeaderboardScoreData { PlayerScore = new Score(leaderboardId, best, user.id, hasScore ? 1 : 0) });
+			callback(new LeaderboardScoreData { Valid = true, PlayerScore = hasScore ? new Score(leaderboardId, best, user.id, 1) : null });
 		}
 
 		public void ShowLeaderboardUI()
