@@ -292,7 +292,7 @@ public class GameManager : Singletone<GameManager>
 		{
 			// A slot counts as done when its stored time is nonzero, so a time of 0 reads as
 			// unfinished.
-			if((gameModeChoosed == modeChoosed.Championship ? raceSuccessChampionshipTime : raceSuccessTime)[(worldSelected * levelsPerWorld) + (i)] == 0)
+			if(!GetIsLevelComplete(i))
 				unlocked = false;
 		}
 
