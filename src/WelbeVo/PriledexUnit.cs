@@ -177,13 +177,13 @@ namespace WelbeVo
             {
                 // If the singleton instance is null, this object must be set as the singleton instance.
                 instance = this;
-                // Destroy is deferred to the end of the frame, so a duplicate returns at once to
-                // skip the initializers and debug setup below.
                 DontDestroyOnLoad(gameObject);
             }
             else if (instance != this)
             {
                 // Something went wrong and there is an instance of PriledexSingleton.
+                // Destroy is deferred to the end of the frame, so a duplicate returns at once to
+                // skip the initializers and debug setup below.
                 Destroy(gameObject);
                 return;
             }
