@@ -93,7 +93,7 @@ public class GameManager : Singletone<GameManager>
 		AudioClip clip = this.GetComponent<AudioSource>().clip;
 		// Scenes at or below baseLevel (4) play the menu music; any later scene plays the in-race
 		// track indexed by the selected world.
-		GetComponent<AudioSource> ().clip = level <= baseLevel ? Singletone<Singleton>.instance.musicaMenu : Singletone<Singleton>.instance.musicaIngame[Singletone<GameManager>.instance.GetSelectedWorld()];
+		GetComponent<AudioSource> ().clip = level <= baseLevel ? Singleton.instance.musicaMenu : Singleton.instance.musicaIngame[GameManager.instance.GetSelectedWorld()];
 		// Scenes 0 and 1 get no music at all, which overrides the choice made on the line above.
 		if (Application.loadedLevel <= 1)
 		{	

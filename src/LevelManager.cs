@@ -34,10 +34,10 @@ public class LevelManager : Singletone<LevelManager>
 		currentScore = 0;
 		// totalScore is snapshotted at race start so Update can add this race's score without
 		// counting it twice.
-		totalScorePrev = Singletone<GameManager>.instance.totalScore;
+		totalScorePrev = GameManager.instance.totalScore;
 		crashCount = 1;
 
-		numLives = Singletone<GameManager>.instance.numLives;
+		numLives = GameManager.instance.numLives;
 
 		playerStatus = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerStatus>();
 		Transform panelRoot = GameObject.Find("UI Root").transform.Find("Camera");
@@ -45,7 +45,7 @@ public class LevelManager : Singletone<LevelManager>
 		SetPanelHUD(panelRoot.Find("PanelControls").gameObject);
 		SetPanelEndGame(panelRoot.Find("PanelEndGame").gameObject);
 		SetPanelFinishedGame(panelRoot.Find("PanelFinishedGame").gameObject);
-		Debug.Log ("World Selected: " + Singletone<GameManager>.instance.GetSelectedWorld() + " - Level Selected:" + Singletone<GameManager>.instance.GetSelectedLevel());
+		Debug.Log ("World Selected: " + GameManager.instance.GetSelectedWorld() + " - Level Selected:" + GameManager.instance.GetSelectedLevel());
 	}
 	
 	/// <summary>
@@ -91,16 +91,16 @@ public class LevelManager : Singletone<LevelManager>
 		timeCounter.StopTimer();
 		
 		levelComplete = !lose;
-		int world = Singletone<GameManager>.instance.GetSelectedWorld();
+		int world = GameManager.instance.GetSelectedWorld();
 		// currentScore and currentTime are indexed by world, so this array slot is shared by every
 		// level of that world.
-		Singletone<GameManager>.instance.currentScore[world] = currentScore;
-		Singletone<GameManager>.instance.currentTime[world] = currentTime;
-		Singletone<GameManager>.instance.SaveScoreTime();
-		Singletone<GameManager>.instance.numLives = numLives;
-		Singletone<GameManager>.instance.totalScore = totalScore;
-		Singletone<GameManager>.instance.SavePlayerLives();
-		Singletone<GameManager>.instance.SaveTotalScore();
+		GameManager.instance.currentScore[world] = currentScore;
+		GameManager.instance.currentTime[world] = currentTime;
+		GameManager.instance.SaveScoreTime();
+		GameManager.instance.numLives = numLives;
+		GameManager.instance.totalScore = totalScore;
+		GameManager.instance.SavePlayerLives();
+		GameManager.instance.SaveTotalScore();
 
 		GetPanelHUD().SetActive(false);
 		GetPanelPause().SetActive(false);
@@ -109,7 +109,7 @@ public class LevelManager : Singletone<LevelManager>
 		
 		// Only the last level of the last world, when won, shows the finished-game panel; wins
 		// elsewhere and all losses show the normal end panel.
-		if(Singletone<GameManager>.instance.GetSelectedWorld() == Singletone<GameManager>.instance.numWorlds -1 && Singletone<GameManager>.instance.GetSelectedLevel() == Singletone<GameManager>.instance.levelsPerWorld && levelComplete){
+		if(GameManager.instance.GetSelectedWorld() == GameManager.instance.numWorlds -1 && GameManager.instance.GetSelectedLevel() == GameManager.instance.levelsPerWorld && levelComplete){
 			GetPanelFinishedGame().SetActive (true);
 		}else{
 			GetPanelEndGame().SetActive (true);
@@ -123,7 +123,7 @@ public class LevelManager : Singletone<LevelManager>
 		{
 			// LevelComplete runs after the panel appears and changes the selected world and level,
 			// so the panel check above must happen first.
-			Singletone<GameManager>.instance.LevelComplete(currentScore, (int)currentTime);
+			GameManager.instance.LevelComplete(currentScore, (int)currentTime);
 		}
 	}
 

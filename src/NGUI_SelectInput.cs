@@ -98,15 +98,15 @@ public class NGUI_SelectInput : MonoBehaviour {
 	void Start () {
 
 		// With no Singleton, UserInput and the sensitivities keep their inspector values.
-		if (Singletone<Singleton>.instance != null) {
+		if (Singleton.instance != null) {
 
 			// Testing forces keyboard input and ignores the stored scheme and sensitivities.
-			if (Singletone<Singleton>.instance.isTesting) {
+			if (Singleton.instance.isTesting) {
 				UserInput = InputTypes.PC;
 			} else {
-				UserInput = (InputTypes)Singletone<Singleton>.instance.userInputChoice;
-				accelSensitivity 	= Singletone<Singleton>.instance.acelerometerSensivity;
-				joystickSensitivity = Singletone<Singleton>.instance.wheelSensivity;
+				UserInput = (InputTypes)Singleton.instance.userInputChoice;
+				accelSensitivity 	= Singleton.instance.acelerometerSensivity;
+				joystickSensitivity = Singleton.instance.wheelSensivity;
 			}
 		}
 
