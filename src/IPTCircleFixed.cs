@@ -48,7 +48,7 @@ public class IPTCircleFixed : MonoBehaviour
 
     void Update()
     {
-        if (!base.enabled)
+        if (!enabled)
             return;
 
         //Firts you need to set a new material

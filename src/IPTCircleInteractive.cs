@@ -42,7 +42,7 @@ public class IPTCircleInteractive : MonoBehaviour
 
     void Update()
     {
-        if (!base.enabled)
+        if (!enabled)
             return;
 
         //Firts you need to set a new material

@@ -52,7 +52,7 @@ public class IPTCircleSnake : MonoBehaviour
 
     void Update()
     {
-        if (!base.enabled)
+        if (!enabled)
             return;
 
         //Firts you need to set a new material

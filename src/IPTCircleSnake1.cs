@@ -52,7 +52,7 @@ public class IPTCircleSnake1 : MonoBehaviour
 
     void Update()
     {
-        if (!base.enabled)
+        if (!enabled)
             return;
 
         IPLinesPro.SetMaterial(LineMaterial);

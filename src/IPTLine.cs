@@ -32,7 +32,7 @@ public class IPTLine : MonoBehaviour
 
     void Update()
     {
-        if (!base.enabled)
+        if (!enabled)
             return;
 
         //Firts you need to set a new material

@@ -28,7 +28,7 @@ public class IPTStripLine : MonoBehaviour
 
     void Update()
     {
-        if (!base.enabled)
+        if (!enabled)
             return;
 
         //Firts you need to set a new material
