@@ -46,7 +46,7 @@ public class GoSheets : MonoBehaviour
 		}
 		
 		string data = cachedSheet;
-		string[] lines = data.Split (new char[1]{'\n'});
+		string[] lines = data.Split ('\n');
 		
 		// Rows and columns are 1-based; lines are split on newlines and cells on tabs.
 		row = row - 1;	
