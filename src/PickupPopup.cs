@@ -23,8 +23,8 @@ public class PickupPopup : MonoBehaviour {
 
 	IEnumerator Popup(){
 		yield return new WaitForSeconds(popupTime);
-		GameObject pipckupGO = (GameObject)Instantiate(popupPrefab,transform.position + new Vector3(0,1.5f,0),Quaternion.identity);
-		// The popup's great-grandparent object must handle MovePlatformPickup.
+		Instantiate(popupPrefab,transform.position + new Vector3(0,1.5f,0),Quaternion.identity);
+		// This object's grandparent, the platform root, must handle MovePlatformPickup.
 		transform.parent.transform.parent.gameObject.SendMessage("MovePlatformPickup");
 	}
 }
