@@ -1451,8 +1451,8 @@ static public class IPLinesPro
 		// segments + 1 points are made, so the last sample, at 360 degrees, repeats the first and
 		// closes the loop.
 		Vector3[] points = new Vector3[segments + 1];
-		float x, z;
-		float deg = 0, tdeg = 0;
+		float x, y;
+		float z = 0, tdeg = 0;
 		
 		// A segments value of 0 or -1 gives fewer than 2 points and returns null. Below -1, the
 		// allocation above already throws.
@@ -1473,9 +1473,9 @@ static public class IPLinesPro
 			// unequal values give an ellipse. For example, segments 4 and radius (1,1) give
 			// (0,0,1), (1,0,0), (0,0,-1), (-1,0,0), (0,0,1), up to float rounding.
 			x = Mathf.Sin (Mathf.Deg2Rad * tdeg) * radius.x;
-			deg = Mathf.Cos (Mathf.Deg2Rad * tdeg) * radius.y;
-			z = 0.0f; 
-			points[i] = new Vector3 (x, z, deg);
+			z = Mathf.Cos (Mathf.Deg2Rad * tdeg) * radius.y;
+			y = 0.0f; 
+			points[i] = new Vector3 (x, y, z);
 			tdeg += (360.0f / (float)segments);
 			
 		}
@@ -1532,15 +1532,15 @@ static public class IPLinesPro
 		// This uses the same sampling as DrawCircle without its guards. segments 0 returns one
 		// point at (0,0,radius.y), and values below -1 throw at allocation.
 		Vector3[] points = new Vector3[segments + 1];
-		float x, z;
-		float deg = 0, tdeg = 0;
+		float x, y;
+		float z = 0, tdeg = 0;
 		
 			for (int i = 0; i < segments + 1; i++) {
 				
 				x = Mathf.Sin (Mathf.Deg2Rad * tdeg) * radius.x;
-				deg = Mathf.Cos (Mathf.Deg2Rad * tdeg) * radius.y;
-				z = 0.0f; 
-				points[i] = new Vector3 (x, z, deg);
+				z = Mathf.Cos (Mathf.Deg2Rad * tdeg) * radius.y;
+				y = 0.0f; 
+				points[i] = new Vector3 (x, y, z);
 				tdeg += (360.0f / (float)segments);
 				
 			}
